@@ -1,0 +1,6 @@
+namespace BRARALOR {
+    
+    
+    public partial class Global {
+    }
+}

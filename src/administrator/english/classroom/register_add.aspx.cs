@@ -1,0 +1,20 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace BRARALOR.administrator.english.classroom
+{
+    public partial class register_add : System.Web.UI.Page
+    {
+        public static int Id = 0;
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            Id = 0;
+            if (RouteData.Values["Id"] != null)
+            {
+                int.TryParse(RouteData.Values["Id"].ToString(), out Id);
+            }
+        }
+    }
+}

@@ -1,0 +1,19 @@
+#region
+
+using System;
+
+#endregion
+
+namespace BRARALOR.administrator.english.level
+{
+    public partial class list : System.Web.UI.Page
+    {
+        /// <summary>
+        /// No server-side work happens when this page loads.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+    }
+}

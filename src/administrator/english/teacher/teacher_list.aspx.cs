@@ -1,0 +1,15 @@
+using System;
+
+namespace BRARALOR.administrator.english.teacher
+{
+    public partial class teacher_list : System.Web.UI.Page
+    {
+        /// <summary>
+        /// No server-side work happens when this page loads.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+
+namespace BRARALOR.administrator.english.tests
+{
+    public partial class test_add : System.Web.UI.Page
+    {
+        /// <summary>
+        /// Record number taken from the route; 0 means none or unreadable.
+        /// </summary>
+        public static int Id = 0;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            // Reset on every load so an earlier value never carries over.
+            Id = 0;
+            if (RouteData.Values["Id"] != null)
+            {
+                // Non-numeric route values leave Id at 0.
+                int.TryParse(RouteData.Values["Id"].ToString(), out Id);
+            }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Linq.Dynamic;
+namespace BRARALOR.administrator.news
+{
+    public partial class news_add : System.Web.UI.Page
+    {
+        public static int Id = 0;
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            // Reset on every load, because the static field would otherwise keep an earlier
+            // request's Id.
+            Id=0;
+            if (RouteData.Values["Id"] != null)
+            {
+                // TryParse sets Id to 0 when the route value is not a whole number.
+                int.TryParse(RouteData.Values["Id"].ToString(),out Id);
+            }
+        }
+    }
+}

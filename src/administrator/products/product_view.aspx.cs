@@ -1,0 +1,20 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Linq.Dynamic;
+namespace BRARALOR.administrator.products
+{
+    public partial class product_view : System.Web.UI.Page
+    {
+        public static int Id = 0;
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (RouteData.Values["Id"] != null)
+            {
+                // TryParse sets Id to 0 when the route value is not a whole number, so the page
+                // then sees no valid Id.
+                int.TryParse(RouteData.Values["Id"].ToString(),out Id);
+            }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace BRARALOR.eng
+{
+    public partial class register : System.Web.UI.Page
+    {
+        /// <summary>
+        /// Static page; only the title is set here.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            this.Page.Title = "Đăng ký thành viên";
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRARALOR.eng
+{
+    public partial class schedule
+    {
+        protected global::System.Web.UI.WebControls.Repeater rptSchedule;
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace BRARALOR.eng.templates.home
+{
+    public partial class color_switcher : System.Web.UI.UserControl
+    {
+        /// <summary>
+        /// Has no code-behind logic. The control renders only its markup.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARALOR.eng.templates.home {
+    
+    
+    public partial class menutop {
+    }
+}

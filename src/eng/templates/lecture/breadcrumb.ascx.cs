@@ -1,0 +1,18 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace BRARALOR.eng.templates.lecture
+{
+    public partial class breadcrumb : System.Web.UI.UserControl
+    {
+        /// <summary>
+        /// Nothing is done on load; the breadcrumb renders its markup only.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARALOR.eng.templates.lecture {
+    
+    
+    public partial class lecture_list {
+    }
+}
