@@ -30,6 +30,7 @@ namespace BRARALOR
         public override void Init()
         {
             base.Init();
+            Module.Init(this);
         }
 
         protected void Application_Start(object sender, EventArgs e)

@@ -3,10 +3,7 @@ using System.Web;
 using System.Web.UI;
 using BRARALOR.administrator.core.sources;
 using VQData;
-using VQData.Controller;
-using VQModels;
 using System.Security.Cryptography;
-using VQSystem;
 
 namespace BRARALOR.administrator
 {

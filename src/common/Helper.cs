@@ -32,6 +32,11 @@ namespace BRARALOR.common
             return reg.Replace(strFormD, String.Empty).Replace('đ', 'd').Replace('Đ', 'D').ToLower();
         }
 
+        public static string VirtualUrl(string routingName)
+        {
+            return VirtualUrl(routingName, new RouteValueDictionary());
+        }
+
         public static string VirtualUrl(string routingName, RouteValueDictionary parameters)
         {
                 var url = string.Empty;

@@ -25,7 +25,7 @@ namespace BRARALOR.eng.handlers
 
                 VQModel.eng_register item = _context.Deserialize<VQModel.eng_register>(cmd);
                 // Forcing id to 0 makes every post a new row, whatever id the client sent.
-                item.id = 0;
+                item.register_id = 0;
                 // The server stamps the date as day/month/year text, e.g. "05/03/2024", overriding
                 // any client value.
                 item.date = DateTime.Now.ToString("dd/MM/yyyy");

@@ -26,7 +26,7 @@ namespace BRARALOR.eng.handlers
                 VQModel.core_contact item = _context.Deserialize<VQModel.core_contact>(cmd);
                 // Reset to 0 so each message is inserted as a new record rather than updating an
                 // existing one.
-                item.id = 0;
+                item.contact_id = 0;
                 // Contact date is set on the server as dd/MM/yyyy text, ignoring any sent value.
                 item.datecontact = DateTime.Now.ToString("dd/MM/yyyy");
                 VQModel.core_contact result = _context.InsertOrUpdate<VQModel.core_contact>(item);

@@ -6,10 +6,8 @@ using System.Web.Routing;
 using System.Web.Security;
 using VQData;
 using BRARALOR.eng.code;
-using BRARALOR.eng.sources;
 using VQModel;
 using BRARALOR.common;
-using BRARALOR.newmodel;
 using BRARALOR.administrator.core.sources;
 
 namespace BRARALOR.eng.handlers
@@ -89,7 +87,6 @@ namespace BRARALOR.eng.handlers
                                                      Url = Helper.VirtualUrl("client-introduction", "introductionId", s.introduction_id, "iTitle", Helper.ConvertUnicodeToASCII(s.title))
                                                  }
                                        };
-                uc.Dispose();
 
                 string username = string.Empty;
                 FormsAuthenticationTicket auth = Extension.GetTicket();
@@ -114,6 +111,7 @@ namespace BRARALOR.eng.handlers
                 
                 ui.Dispose();
                 ui.RenderWrite(myData);
+                uc.Dispose();
 
             }
 

@@ -231,7 +231,7 @@ namespace BRARALOR.administrator.core.handlers
                 a.ishot,
                 a.isspecial,
                 a.active
-            }).ToList();
+            }).ToList<object>();
 
             int? totalPage = (totalRecord % pageSize == 0) ? totalRecord / pageSize : (totalRecord / pageSize) + 1;
 
@@ -274,7 +274,7 @@ namespace BRARALOR.administrator.core.handlers
                 a.ishot,
                 a.isspecial,
                 a.active
-            }).ToList();
+            }).ToList<object>();
 
             parameters.Add("list", list);
 

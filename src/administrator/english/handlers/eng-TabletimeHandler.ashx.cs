@@ -4,7 +4,6 @@ using System.Web;
 using VQData;
 using VQModel;
 using System.Web.Routing;
-using VQData.ContainerModel;
 using System.Web.Script.Serialization;
 
 namespace BRARALOR.administrator.english.handlers

@@ -228,6 +228,35 @@ namespace BRARALOR.administrator.english.handlers
             bl.Dispose();
             bl.RenderWrite(reval);
         }
+        private void RenderSearchTable(string keyword)
+        {
+            keyword = keyword.Trim().ToLower();
+            var reval = new Dictionary<string, object>();
+            var bl = new BusinessLayer<VQModel.EnglishModelDataContext>();
+            var data = bl.List<VQModel.eng_table>().AsEnumerable();
+            var list = data.Where(c => c.title.ToLower().Contains(keyword)).OrderByDescending(c => c.orderby).Select(c => new
+            {
+                c.table_id,
+                c.course_id,
+                c.parent,
+                c.level,
+                c.code,
+                table = bl.TreeReverse<VQModel.eng_table>(c.table_id, "parent", "title", "/admin/english/table/edit/", " &#10137; "),
+                courses = c.eng_course != null ? c.eng_course.title : null,
+                questions = c.eng_lectures.Count(),
+                c.description,
+                c.images,
+                c.files,
+                c.orderby,
+                c.hit,
+                c.isspecial,
+                c.ishome,
+                c.active
+            }).ToList();
+            reval.Add("list", list);
+            bl.Dispose();
+            bl.RenderWrite(reval);
+        }
         private void RenderTable(Object Id)
         {
             Object parent_value = null;
