@@ -47,6 +47,11 @@ namespace BRARALOR.Tests
             return client.PostAsync(path, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
         }
 
+        public string Post(string path, HttpContent content)
+        {
+            return client.PostAsync(path, content).Result.Content.ReadAsStringAsync().Result;
+        }
+
         public static dynamic Json(string text)
         {
             return new JavaScriptSerializer().DeserializeObject(text);
@@ -62,14 +67,20 @@ namespace BRARALOR.Tests
             return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
         }
 
-        /// <summary>The mail stand-in's folder (BRARALOR_MAIL_DIR, else .run/mail of the checkout).</summary>
-        public static string MailContaining(string text)
+        /// <summary>The text of the newest message to that address in the mail stand-in's folder
+        /// (BRARALOR_MAIL_DIR, else .run/mail of the checkout) that came after the given time; bodies are base64.</summary>
+        public static string MailTo(string address, DateTime after)
         {
             var folder = Environment.GetEnvironmentVariable("BRARALOR_MAIL_DIR") ?? Path.Combine(Root, ".run", "mail");
             for (int i = 0; i < 50; i++)
             {
-                var found = Directory.GetFiles(folder, "*.eml").Select(File.ReadAllText).FirstOrDefault(m => m.Contains(text));
-                if (found != null) return found;
+                var mail = new DirectoryInfo(folder).GetFiles("*.eml").Where(f => f.LastWriteTimeUtc >= after)
+                    .Select(f => File.ReadAllText(f.FullName).Replace("\r", "")).LastOrDefault(m => m.Contains("To: " + address));
+                if (mail != null)
+                {
+                    var body = mail.Substring(mail.IndexOf("\n\n", mail.IndexOf("Content-Transfer-Encoding")) + 2);
+                    return mail + System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(string.Concat(body.Split().Where(l => l.Length > 0))));
+                }
                 System.Threading.Thread.Sleep(200);
             }
             return null;

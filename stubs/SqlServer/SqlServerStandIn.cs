@@ -207,6 +207,7 @@ namespace StandIn.SqlServer
         private readonly Type[] types;
         private readonly List<object[]> rows = new List<object[]>();
         private readonly int affected;
+        private readonly DataTable schema;
         private int index = -1;
 
         internal BufferedReader(DbDataReader reader)
@@ -220,6 +221,7 @@ namespace StandIn.SqlServer
                 rows.Add(row);
             }
             affected = reader.RecordsAffected;
+            schema = reader.GetSchemaTable();
         }
 
         private object Value(int ordinal) { return rows[index][ordinal]; }
@@ -278,5 +280,8 @@ namespace StandIn.SqlServer
         }
 
         public override System.Collections.IEnumerator GetEnumerator() { return new DbEnumerator(this); }
+
+        /// <summary>LINQ to SQL copies a reader that is still open into a DataTable when SubmitChanges runs.</summary>
+        public override DataTable GetSchemaTable() { return schema; }
     }
 }

@@ -30,6 +30,8 @@ def authenticate(server, session, envelope, mechanism, auth_data):
 
 context = ssl.create_default_context(ssl.Purpose.CLIENT_AUTH)
 context.load_cert_chain(cert, key)
+# Mono's TLS client offers only signature algorithms that OpenSSL's default security level refuses.
+context.set_ciphers("DEFAULT:@SECLEVEL=0")
 controller = Controller(Keep(), hostname="127.0.0.1", port=int(port), server_hostname="localhost",
                         tls_context=context, require_starttls=True, authenticator=authenticate,
                         auth_require_tls=True)

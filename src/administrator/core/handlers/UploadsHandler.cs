@@ -46,7 +46,7 @@ namespace BRARALOR.administrator.core.handlers
                     var path = BRARALOR.administrator.common.Helper.StripUnicode(Path.GetFileNameWithoutExtension(item.Name)) + item.Extension;
 
                     //Save
-                    file.SaveAs(dir + "\\" + path);
+                    file.SaveAs(Path.Combine(dir, path));
 
                     var result = this.ShowFileByFolder(folder_dir);
 
@@ -310,18 +310,18 @@ namespace BRARALOR.administrator.core.handlers
         {
             var result = string.Empty;
 
-            result = HttpRuntime.AppDomainAppPath + dir;
+            result = Path.Combine(HttpRuntime.AppDomainAppPath, dir.TrimStart('/'));
 
-            result = result.Replace("/", "\\");
+            result = result.Replace('/', Path.DirectorySeparatorChar);
 
             var root = Path.GetFullPath(HttpRuntime.AppDomainAppPath);
-            if (!root.EndsWith("\\"))
+            if (!root.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                root += "\\";
+                root += Path.DirectorySeparatorChar;
             }
 
             var full = Path.GetFullPath(result);
-            if (!full.StartsWith(root, StringComparison.OrdinalIgnoreCase) && !(full + "\\").Equals(root, StringComparison.OrdinalIgnoreCase))
+            if (!full.StartsWith(root, StringComparison.OrdinalIgnoreCase) && !(full + Path.DirectorySeparatorChar).Equals(root, StringComparison.OrdinalIgnoreCase))
             {
                 throw new UnauthorizedAccessException("Invalid path: " + dir);
             }
@@ -338,7 +338,7 @@ namespace BRARALOR.administrator.core.handlers
         {
             var dir = PhysicalPath(path);
 
-            if (Path.GetFullPath(dir).TrimEnd('\\').Equals(Path.GetFullPath(HttpRuntime.AppDomainAppPath).TrimEnd('\\'), StringComparison.OrdinalIgnoreCase))
+            if (Path.GetFullPath(dir).TrimEnd(Path.DirectorySeparatorChar).Equals(Path.GetFullPath(HttpRuntime.AppDomainAppPath).TrimEnd(Path.DirectorySeparatorChar), StringComparison.OrdinalIgnoreCase))
             {
                 throw new UnauthorizedAccessException("Invalid path: " + path);
             }
