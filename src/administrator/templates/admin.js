@@ -31,17 +31,20 @@ var admin = {
             }
             box.innerHTML = html;
         }
-        function load(params) { return admin.json(c.handler, Object.assign({}, c.params, params)).then(show); }
+        function load(params) { return admin.json(c.handler, Object.assign({}, params, c.params)).then(show); }
+        var again = box.load;
+        box.load = load;
+        if (again) return load({ [c.list]: 1, page: page });
         box.addEventListener('click', function (e) {
             var t = e.target, act = t.getAttribute('data-do'), p = t.getAttribute('data-page');
-            if (p) { e.preventDefault(); page = +p; load({ [c.list]: 1, page: page }); }
-            if (act && (act !== c.del || confirm('Xóa?'))) load({ [act]: t.closest('tr').getAttribute('data-id'), page: page });
+            if (p) { e.preventDefault(); page = +p; box.load({ [c.list]: 1, page: page }); }
+            if (act && (act !== c.del || confirm('Xóa?'))) box.load({ [act]: t.closest('tr').getAttribute('data-id'), page: page });
         });
         var form = document.getElementById('search');
         if (form) form.addEventListener('submit', function (e) {
             e.preventDefault();
             var keyword = form.keyword.value;
-            keyword ? load({ [c.search]: 1, keyword: keyword }) : load({ [c.list]: 1, page: page });
+            keyword ? box.load({ [c.search]: 1, keyword: keyword }) : box.load({ [c.list]: 1, page: page });
         });
         return load({ [c.list]: 1, page: page });
     },

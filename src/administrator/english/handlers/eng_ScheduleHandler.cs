@@ -60,7 +60,7 @@ namespace BRARALOR.administrator.english.handlers
                                     c.title,
                                     c.contents,
                                     c.createdate,
-                                    enddate = c.endate,
+                                    c.endate,
                                     c.orderby,
                                     c.ishome,
                                     c.active
@@ -83,15 +83,15 @@ namespace BRARALOR.administrator.english.handlers
                 c.title,
                 c.contents,
                 c.createdate,
-                enddate = c.endate,
+                c.endate,
                 c.orderby,
                 c.ishome,
                 c.active
             });
 
             o.Add("list", list_all);
-            db.Dispose();
             db.RenderWrite(o);
+            db.Dispose();
         }
         public bool IsReusable
         {

@@ -100,9 +100,10 @@ namespace BRARALOR.administrator.english.handlers
                                                                                     c.active
                                                                                 };
             _result.Add("list", list);
-            bl.Dispose();
+
             /* response object result */
             bl.RenderWrite(_result);
+            bl.Dispose();
         }
 
         public bool IsReusable

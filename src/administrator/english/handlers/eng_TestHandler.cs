@@ -192,9 +192,9 @@ namespace BRARALOR.administrator.english.handlers
 
             array.Add("list", list);
 
-            bizSee.Dispose();
-
             bizSee.RenderWrite(array);
+
+            bizSee.Dispose();
         }
 
         //Render View

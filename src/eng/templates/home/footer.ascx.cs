@@ -37,11 +37,10 @@ namespace BRARALOR.eng.templates.home
                                   date = l.createdate,
                                   url = common.Helper.VirtualUrl("client-lecture-detail", "cTitle", common.Helper.ConvertUnicodeToASCII(l.eng_table.eng_course.title), "tTitle", common.Helper.ConvertUnicodeToASCII(l.eng_table.title), "lectureId", l.lecture_id, "lTitle", common.Helper.ConvertUnicodeToASCII(l.title))
                               };
-            db.Dispose();
-
             // Shows at most 9 lectures. Fewer rows simply bind a shorter list.
             rptLecture.DataSource = itemLecture.Take(9);
             rptLecture.DataBind();
+            db.Dispose();
         }
     }
 }

@@ -1,0 +1,9 @@
+<%@ Page Title="Phần thi" Language="C#" MasterPageFile="~/administrator/backend.master" Inherits="BRARALOR.administrator.english.tests.test_part_view" %>
+<asp:Content ContentPlaceHolderID="Content_backend" runat="server">
+    <h2>Phần thi</h2>
+    <p><a href="/admin/english/part">Danh sách</a></p>
+    <div id="view"></div>
+</asp:Content>
+<asp:Content ContentPlaceHolderID="Script_backend" runat="server">
+    <script>admin.show({'handler': '/admin/english/test/handler', 'view': 'view_part', 'entity': 'part', 'id': location.pathname.split('/').pop()});</script>
+</asp:Content>
