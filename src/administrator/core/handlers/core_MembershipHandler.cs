@@ -266,10 +266,10 @@ namespace BRARALOR.administrator.core.handlers
                 object parent = null;
                 bool checkbox = false;
 
-                var p_name = item.GetType().GetProperty("name");
+                var p_name = item.GetType().GetProperty("key");
                 name = p_name.GetValue(item, null);
 
-                var p_title = item.GetType().GetProperty("title");
+                var p_title = item.GetType().GetProperty("value");
                 title = p_title.GetValue(item, null);
 
                 if (module_array != null && module_array.Contains(name))
