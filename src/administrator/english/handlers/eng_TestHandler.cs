@@ -276,7 +276,7 @@ namespace BRARALOR.administrator.english.handlers
             Dictionary<string, Object> array = new Dictionary<string, Object>();
             //Part
             BusinessLayer<EnglishModelDataContext> bizSee = new BusinessLayer<EnglishModelDataContext>();
-            var all = bizSee.List<eng_part>().Where(c => c.title.ToLower().Contains(keyword)).Where(c => string.IsNullOrEmpty(c.eng_test.username)).OrderBy(c => c.orderby).OrderByDescending(c => c.eng_test.title);
+            var all = bizSee.List<eng_part>().Where(c => c.title.ToLower().Contains(keyword)).Where(c => c.eng_test.username == null || c.eng_test.username == "").OrderBy(c => c.orderby).OrderByDescending(c => c.eng_test.title);
             
 
             var list = all.Select(c => new { c.part_id, c.test_id, test = c.eng_test.title, c.format, c.question_id, c.title, c.description, c.images, c.files, c.orderby, c.ishome, c.active }).ToList<Object>();
