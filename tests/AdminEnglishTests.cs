@@ -70,7 +70,8 @@ namespace BRARALOR.Tests
         {
             var admin = Site.Admin();
             var lecture = Site.Unique("Lecture ");
-            admin.Post(H + "lecture/handler", "add_lecture", Site.ToJson(new { title = lecture, files = "", active = true }));
+            int tableId = NewTable(admin, Site.Unique("Table "), NewCourse(admin, Site.Unique("Course ")));
+            admin.Post(H + "lecture/handler", "add_lecture", Site.ToJson(new { title = lecture, table_id = tableId, files = "", active = true }));
             int lectureId = List(admin, "lecture", "search_lecture", "1", "keyword", lecture).Single()["lecture_id"];
             AdminContentTests.AddViewListLockDelete(H + "excercise/handler", "excercise", "excercise_id", "title", "Success",
                 v => new { title = v, lecture_id = lectureId, answer = "a", active = true }, paged: true);

@@ -26,10 +26,23 @@ namespace VQData
             return context.GetTable<T>().Where(predicate).FirstOrDefault();
         }
 
-        /// <summary>The projection of the first row that matches, or null.</summary>
+        /// <summary>The projection of the first row that matches, or null. The projection is the query's last
+        /// step, so LINQ to SQL runs the calls in it that SQL has no words for (Path.GetExtension, Decrypt) on the row it read.</summary>
         public object Get<T>(Expression<Func<T, bool>> predicate, Expression<Func<T, object>> selector) where T : class
         {
-            return context.GetTable<T>().Where(predicate).Select(selector).FirstOrDefault();
+            var sql = new NullOrEmptyInSql();
+            return context.GetTable<T>().Where(predicate).Take(1).Select((Expression<Func<T, object>>)sql.Visit(selector)).AsEnumerable().FirstOrDefault();
+        }
+
+        /// <summary>Writes string.IsNullOrEmpty(x) as (x == null || x == ""), which Mono's LINQ to SQL can put into SQL.</summary>
+        private class NullOrEmptyInSql : ExpressionVisitor
+        {
+            protected override Expression VisitMethodCall(MethodCallExpression node)
+            {
+                if (node.Method.DeclaringType != typeof(string) || node.Method.Name != "IsNullOrEmpty") return base.VisitMethodCall(node);
+                var value = Visit(node.Arguments[0]);
+                return Expression.OrElse(Expression.Equal(value, Expression.Constant(null, typeof(string))), Expression.Equal(value, Expression.Constant(string.Empty)));
+            }
         }
 
         /// <summary>A property of an object by name; null when the object or the property is missing.</summary>

@@ -26,8 +26,7 @@ namespace BRARALOR.eng
             {
                 int.TryParse(RouteData.Values["lectureId"].ToString(), out lectureId);
             }
-            // The test is greater than 1, so ids 0 and 1 never load a lecture.
-            if (lectureId > 1)
+            if (lectureId > 0)
             {
                 ViewLectureDetail(lectureId);
             }
@@ -87,7 +86,7 @@ namespace BRARALOR.eng
                 object tableId = ui.GetValue(lecture, "tableId");
                 object tTitle = ui.GetValue(lecture, "tTitle");
                 object level = ui.GetValue(lecture, "level");
-                object question_id = ui.GetValue(lecture, "question_id");
+                object question_id = ui.GetValue(lecture, "questionId");
 
                 files = ui.GetValue(lecture, "files").ToString();
                 if (!string.IsNullOrEmpty(files))

@@ -96,7 +96,7 @@ namespace BRARALOR.eng.code
             routes.MapPageRoute(routeTableDetail, "khoa-hoc/{cTitle}/{tableId}/{tTitle}.html", "~/eng/table.aspx");
 
             routes.MapPageRoute(routePractiseDetail, "khoa-hoc/{cTitle}/thuc-hanh/{practiseId}/{pTitle}.html", "~/eng/practisedetail.aspx");
-            routes.MapPageRoute(routeTestDetail, "bai-thi/{testId}/{tTitle}.html", "~/eng/testdetail.aspx");
+            routes.MapPageRoute(routeTestDetail, "bai-thi/{testId}/{tTitle}.html", "~/eng/test-detail.aspx");
             // Five segments under "khoa-hoc" keep lecture addresses apart from the four-segment
             // table and practice patterns.
             routes.MapPageRoute(routeLectureDetail, "khoa-hoc/{cTitle}/{tTitle}/{lectureId}/{lTitle}.html", "~/eng/lecturedetail.aspx");

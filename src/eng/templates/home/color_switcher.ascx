@@ -1,0 +1,1 @@
+<%@ Control Language="C#" Inherits="BRARALOR.eng.templates.home.color_switcher" %>

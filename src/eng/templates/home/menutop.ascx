@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="BRARALOR.eng.templates.home.menutop" %>
+<nav><ul id="menu"></ul></nav>
