@@ -160,7 +160,7 @@ namespace BRARALOR.Tests
         [Fact]
         public void Teachers()
         {
-            AdminContentTests.AddViewListLockDelete(H + "teacher/handler", "teacher", "id", "fullname", "Success", v => new { fullname = v, active = true });
+            AdminContentTests.AddViewListLockDelete(H + "teacher/handler", "teacher", "id", "fullname", "Success", v => new { fullname = v, description = "", active = true });
         }
 
         [Fact]

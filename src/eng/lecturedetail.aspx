@@ -14,6 +14,7 @@
     <lecture:detail runat="server" />
     <form id="questions"></form>
     <form id="excercises"></form>
+    <form id="comment"><p><label>Bình luận <textarea name="contents" rows="3" cols="60" required></textarea></label></p><button type="submit">Gửi</button></form>
     <lecture:list runat="server" />
     <asp:Repeater ID="rptLectureRelate" runat="server">
         <ItemTemplate><p><img src="<%# Eval("images") %>" alt="" /> <a href="<%# Eval("url") %>"><%# Eval("title") %></a> <%# Eval("level") %></p></ItemTemplate>
@@ -35,6 +36,9 @@
                     site.json(handler, { [p[2]]: JSON.stringify(answers), Id: lectureId }).then(function (r) { box.querySelector('.result').innerHTML = site.results(r, p[3]); });
                 });
             });
+        });
+        site.form('comment', function (f) {
+            site.call('/eng/comment/handler', { cmd: JSON.stringify({ lecture_id: lectureId, username: username, contents: f.contents.value }) }).then(function () { site.say('Cảm ơn bạn đã góp ý.'); });
         });
         document.getElementById('favorite').onclick = function () {
             if (!username) { location.href = '/dang-nhap'; return; }
