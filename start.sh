@@ -31,7 +31,7 @@ if [ ! -d "$RUN/mysql" ]; then
 fi
 mariadbd --no-defaults --user=root --datadir="$RUN/mysql" --socket="$RUN/mysqld.sock" --pid-file="$RUN/mariadb.pid" \
   --bind-address=127.0.0.1 --port=$DB_PORT --sql-mode=MSSQL,STRICT_TRANS_TABLES,NO_ENGINE_SUBSTITUTION \
-  --character-set-server=utf8mb4 --collation-server=utf8mb4_general_ci --log-error="$RUN/log/mariadb.log" &
+  --character-set-server=utf8mb4 --collation-server=utf8mb4_general_ci --log-error="$RUN/log/mariadb.log" >"$RUN/log/mariadb.out" 2>&1 &
 wait_port $DB_PORT
 if [ $fresh = yes ]; then
   { echo "CREATE DATABASE braralor; CREATE USER 'braralor'@'127.0.0.1' IDENTIFIED BY 'braralor';"
@@ -43,6 +43,8 @@ fi
 if [ ! -f "$RUN/mail.crt" ]; then
   openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=localhost" -addext "subjectAltName=DNS:localhost" \
     -keyout "$RUN/mail.key" -out "$RUN/mail.crt" 2>/dev/null
+fi
+if ! cmp -s "$RUN/mail.crt" /usr/local/share/ca-certificates/braralor-mail-localhost.crt; then
   cp "$RUN/mail.crt" /usr/local/share/ca-certificates/braralor-mail-localhost.crt
   update-ca-certificates >/dev/null 2>&1
   cert-sync --quiet /etc/ssl/certs/ca-certificates.crt >/dev/null 2>&1 || cert-sync /etc/ssl/certs/ca-certificates.crt >/dev/null

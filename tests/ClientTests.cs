@@ -67,7 +67,11 @@ namespace BRARALOR.Tests
         {
             var text = Site.Unique("Hello ");
             Assert.Equal("Success", new Site().Post("eng/contact/handler", "cmd", Site.ToJson(new { fullname = "Lan", email = "lan@example.com", contents = text })));
-            Assert.Contains(List(Site.Admin(), "admin/contact/handler", "list_contact", "1"), c => c["contents"] == text);
+            var admin = Site.Admin();
+            var row = List(admin, "admin/contact/handler", "list_contact", "1").Single(c => c["contents"] == text);
+            Assert.Equal(DateTime.Now.ToString("dd/MM/yyyy"), row["datecontact"]);
+            Assert.Equal("Success", new Site().Post("eng/contact/handler", "cmd", Site.ToJson(new { contact_id = row["contact_id"], contents = text + " again" })));
+            Assert.Single(List(admin, "admin/contact/handler", "list_contact", "1"), c => c["contents"] == text);
         }
 
         [Fact]
@@ -112,6 +116,10 @@ namespace BRARALOR.Tests
             Assert.Equal("True", graded["result"]);
             graded = ((object[])Site.Json(new Site().Post("eng/lecture/handler", "result_question",
                 Site.ToJson(new[] { new { question_id = question, answer = "a" } })))).Cast<dynamic>().Single();
+            Assert.Equal("False", graded["result"]);
+            graded = ((object[])Site.Json(new Site().Post("eng/lecture/handler", "result_question",
+                Site.ToJson(new[] { new { question_id = question } })))).Cast<dynamic>().Single();
+            Assert.Equal("", graded["selected"]);
             Assert.Equal("False", graded["result"]);
 
             string name;
@@ -234,6 +242,10 @@ namespace BRARALOR.Tests
             var row = List(admin, H + "classroom/handler", "list_register", "1").Single(r => r["fullname"] == name);
             Assert.Equal(id, row["classroom_id"]);
             Assert.Equal(DateTime.Now.ToString("dd/MM/yyyy"), row["date"]);
+
+            Assert.Equal("Success", new Site().Post("eng/classroom/handler", "cmd", Site.ToJson(new { register_id = row["register_id"], fullname = name + " again" })));
+            Assert.Single(List(admin, H + "classroom/handler", "list_register", "1"), r => r["fullname"] == name);
+            Assert.Equal("", new Site().Post("eng/classroom/handler", "cmd", ""));
         }
 
         [Fact]
