@@ -15,6 +15,13 @@ namespace BRARALOR.Tests
         }
 
         [Fact]
+        public void PagesAreReachedOnlyThroughTheirRoutes()
+        {
+            Assert.Equal("<h1><font color=red>404: Not Found</font></h1>", new Site().Get("eng/login.aspx"));
+            Assert.Contains("id=\"login\"", new Site().Get("dang-nhap"));
+        }
+
+        [Fact]
         public void MemberSignsUpThenSignsInAndOut()
         {
             var site = new Site();
