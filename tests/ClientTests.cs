@@ -41,7 +41,7 @@ namespace BRARALOR.Tests
         public void HomePageHasTheMasterTemplatesTheSiteTitleAndHomeCourses()
         {
             var course = Site.Unique("Home course ");
-            Site.Admin().Post(H + "course/handler", "add_course", Site.ToJson(new { title = course, ishome = true, orderby = 1000, active = true }));
+            Site.Admin().Post(H + "course/handler", "add_course", Site.ToJson(new { title = course, ishome = true, orderby = (int)(DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond % int.MaxValue), active = true }));
             var page = new Site().Get("trang-chu");
             Assert.Contains("<nav><ul id=\"menu\"></ul></nav>", page);
             Assert.Contains("<p id=\"info_company\">Trung tâm Anh ngữ</p>", page);

@@ -76,9 +76,7 @@ namespace VQData
         public void LockUnLock<T>(string id, string column) where T : class
         {
             var row = Find<T>(id);
-            if (row == null) return;
-            var member = Columns<T>().First(m => m.Name == column);
-            Update<T>(id, column, !true.Equals(member.MemberAccessor.GetBoxedValue(row)));
+            if (row != null) Set(row, column, old => !true.Equals(old));
         }
 
         /// <summary>Options of a select or checkbox list: {id, title, parent, check} for each row.</summary>

@@ -84,10 +84,15 @@ namespace VQData
         public void Update<T>(object id, string column, object value) where T : class
         {
             var row = Find<T>(id);
-            if (row == null) return;
+            if (row != null) Set(row, column, old => value);
+        }
+
+        /// <summary>Sets one column of a stored row to what value makes of its current value, and submits.</summary>
+        protected void Set<T>(T row, string column, Func<object, object> value) where T : class
+        {
             object target = row;
             var member = Columns<T>().First(m => m.Name == column);
-            member.MemberAccessor.SetBoxedValue(ref target, ChangeType(value, member.Type));
+            member.MemberAccessor.SetBoxedValue(ref target, ChangeType(value(member.MemberAccessor.GetBoxedValue(row)), member.Type));
             context.SubmitChanges();
         }
 
