@@ -18,7 +18,7 @@ stop() {
 }
 if [ "${1:-}" = stop ]; then stop; exit 0; fi
 
-mkdir -p "$RUN/log" "$RUN/nginx" "$RUN/mail"
+mkdir -p "$RUN/log" "$RUN/nginx" "$RUN/mail" "$ROOT/src/uploads"
 dotnet build "$ROOT/src/BRARALOR.csproj" -nologo -v q >"$RUN/log/build.log" || { cat "$RUN/log/build.log"; exit 1; }
 
 wait_port() { for _ in $(seq 1 120); do (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0; sleep 0.5; done; echo "port $1 did not open" >&2; return 1; }

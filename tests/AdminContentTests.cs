@@ -47,6 +47,17 @@ namespace BRARALOR.Tests
         }
 
         [Fact]
+        public void NewsContentsKeepHtml()
+        {
+            var admin = Site.Admin();
+            var title = Site.Unique("Html ");
+            // As the browser's JSON.stringify writes it: the markup stays raw (JavaScriptSerializer would escape it)
+            Assert.Equal("Success", admin.Post("admin/news/handler", "add_news", "{\"title\":\"" + title + "\",\"contents\":\"<p>Hello</p>\",\"active\":true}"));
+            var listed = ((object[])Site.Json(admin.Post("admin/news/handler", "list_news", "1", "page", "1"))["list"]).Cast<dynamic>().Single(r => r["title"] == title);
+            Assert.Equal("<p>Hello</p>", Site.Json(admin.Post("admin/news/handler", "view_news", "1", "Id", listed["news_id"].ToString()))["news"]["contents"]);
+        }
+
+        [Fact]
         public void Categories() { AddViewListLockDelete("admin/category/handler", "category", "category_id", "title", "Success", v => new { title = v, options = "news", active = true }); }
 
         [Fact]

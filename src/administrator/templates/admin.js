@@ -50,7 +50,7 @@ var admin = {
     },
 
     // A form for one row: c = {handler, add, view, entity, key, id, back, fields: [[name, type, options]]}
-    // types: text (default), area, int, bool, select (options from the view reply), checks (array of ids)
+    // types: text (default), area, int, bool, select (options from the view reply), checks (array of ids or names)
     edit: function (c) {
         var form = document.getElementById('edit'), html = '';
         c.fields.forEach(function (f) {
@@ -63,18 +63,25 @@ var admin = {
             html += '<p><label>' + name + ' ' + input + '</label></p>';
         });
         form.innerHTML = html + '<p><button type="submit">Lưu</button></p>';
+        function checks(name, items) {
+            form.querySelector('[data-checks="' + name + '"]').innerHTML = items.map(function (o) {
+                return '<label><input type="checkbox" value="' + admin.esc(o.id) + '"' + (o.check ? ' checked' : '') + '>' + admin.esc(o.title) + '</label> ';
+            }).join('');
+        }
+        // c.cmd = [select, checks]: a new choice in the select reloads the check list from the handler's cmd=<value> reply
+        if (c.cmd) form[c.cmd[0]].addEventListener('change', function () {
+            (this.value ? admin.json(c.handler, { cmd: this.value }) : Promise.resolve([])).then(function (items) { checks(c.cmd[1], items); });
+        });
         function fill(reply) {
             c.fields.forEach(function (f) {
                 var items = reply[f[2]];
                 if (f[1] === 'select' && items) items.forEach(function (o) {
                     form[f[0]].insertAdjacentHTML('beforeend', '<option value="' + admin.esc(o.id) + '"' + (o.check ? ' selected' : '') + '>' + admin.esc(o.title) + '</option>');
                 });
-                if (f[1] === 'checks' && items) form.querySelector('[data-checks="' + f[0] + '"]').innerHTML = items.map(function (o) {
-                    return '<label><input type="checkbox" value="' + admin.esc(o.id) + '"' + (o.check ? ' checked' : '') + '>' + admin.esc(o.title) + '</label> ';
-                }).join('');
+                if (f[1] === 'checks' && items) checks(f[0], items);
             });
-            var row = reply[c.entity] || {};
-            c.fields.forEach(function (f) {
+            var row = reply[c.entity];
+            if (row) c.fields.forEach(function (f) {
                 var el = form[f[0]], v = row[f[0]];
                 if (!el || f[1] === 'checks' || (f[1] === 'select' && v == null)) return;
                 if (f[1] === 'bool') el.checked = !!v; else el.value = v == null ? '' : v;
@@ -86,7 +93,7 @@ var admin = {
             row[c.key] = c.id || 0;
             c.fields.forEach(function (f) {
                 var el = form[f[0]], t = f[1];
-                if (t === 'checks') row[f[0]] = [].map.call(form.querySelectorAll('[data-checks="' + f[0] + '"] input:checked'), function (i) { return +i.value; });
+                if (t === 'checks') row[f[0]] = [].map.call(form.querySelectorAll('[data-checks="' + f[0] + '"] input:checked'), function (i) { return /^-?\d+$/.test(i.value) ? +i.value : i.value; });
                 else if (t === 'bool') row[f[0]] = el.checked;
                 else if (t === 'int' || (t === 'select' && /^-?\d+$/.test(el.value))) row[f[0]] = el.value === '' ? null : +el.value;
                 else row[f[0]] = t === 'select' && el.value === '' ? null : el.value;
