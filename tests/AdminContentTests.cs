@@ -91,7 +91,7 @@ namespace BRARALOR.Tests
         public void CategoryCannotBeItsOwnParentAndListsItsPath()
         {
             var admin = Site.Admin();
-            var root = Site.Unique("Root ");
+            var root = Site.Unique("R&D ");
             var child = Site.Unique("Child ");
             admin.Post("admin/category/handler", "add_category", Site.ToJson(new { title = root, options = "news", active = true }));
             var list = ((object[])Site.Json(admin.Post("admin/category/handler", "list_category", "1"))["list"]).Cast<dynamic>();
@@ -100,7 +100,7 @@ namespace BRARALOR.Tests
             list = ((object[])Site.Json(admin.Post("admin/category/handler", "list_category", "1"))["list"]).Cast<dynamic>();
             var row = list.Single(c => c["title"] == child);
             Assert.Equal(rootId, row["parent"]);
-            Assert.Contains(root, (string)row["tree"]);
+            Assert.Contains(root.Replace("&", "&amp;") + "</a>", (string)row["tree"]);
 
             admin.Post("admin/category/handler", "add_category", Site.ToJson(new { category_id = rootId, title = root, options = "news", parent = row["category_id"], active = true }));
             Assert.Null(Site.Json(admin.Post("admin/category/handler", "view_category", "1", "Id", rootId.ToString()))["category"]["parent"]);

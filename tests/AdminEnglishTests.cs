@@ -88,10 +88,11 @@ namespace BRARALOR.Tests
         public void LevelsShowTheBandOfASavedResult()
         {
             var admin = Site.Admin();
-            var member = Site.Unique("taker");
+            string member;
+            var taker = ClientTests.Member(out member);
             admin.Post(H + "test/handler", "add_test", Site.ToJson(new { title = member, isrequest = true, username = member, active = true }));
             int testId = List(admin, "test", "list_test", "1").Single(t => t["title"] == member)["test_id"];
-            Assert.Equal("Save", new Site().Post("eng/test/handler", "saveresult", "1", "Id", testId.ToString(), "user", member, "point", "560"));
+            Assert.Equal("Save", taker.Post("eng/test/handler", "saveresult", "1", "Id", testId.ToString(), "user", member, "point", "560"));
 
             var row = List(admin, "level", "search", "1", "keyword", member).Single();
             Assert.Equal("Advanced Level In English", row["level"]);

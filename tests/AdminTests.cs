@@ -39,7 +39,10 @@ namespace BRARALOR.Tests
             Assert.Equal("Success", NewAdmin(admin, name, "pw-" + name));
             var before = DateTime.UtcNow.AddSeconds(-1);
             Assert.Equal("Success", new Site().Post("admin/login/handler", "forgetpassword", "1", "email", name + "@localhost"));
-            Assert.Contains("pw-" + name, Site.MailTo(name + "@localhost", before));
+            var mail = Site.MailTo(name + "@localhost", before);
+            Assert.DoesNotContain("pw-" + name, mail);
+            var password = System.Text.RegularExpressions.Regex.Match(mail, "<b>([0-9a-f]{12})</b>").Groups[1].Value;
+            Assert.Equal("True", new Site().Post("admin/login/handler", "username", name, "password", password, "remember", "false"));
             Assert.Equal("NotFound", new Site().Post("admin/login/handler", "forgetpassword", "1", "email", "nobody@localhost"));
         }
 
@@ -93,6 +96,20 @@ namespace BRARALOR.Tests
 
             Assert.DoesNotContain("bai-tap.txt", admin.Post("admin/files/handler", "deletef", folder + "/bai-tap.txt", "select", folder));
             Assert.False(File.Exists(Path.Combine(Site.Root, "src", folder, "bai-tap.txt")));
+
+            // Only listed types are saved, names are shown as text, and nothing outside uploads is deleted.
+            form = new MultipartFormDataContent();
+            form.Add(new StringContent(folder), "folder_upload");
+            form.Add(new ByteArrayContent(new byte[] { 1 }), "Filedata", "page.aspx");
+            Assert.StartsWith("Error:", admin.Post("admin/files/handler", form));
+            Assert.False(File.Exists(Path.Combine(Site.Root, "src", folder, "page.aspx")));
+            admin.Post("admin/files/handler", "folder_add", folder + "/R&D");
+            Assert.Contains("<p>R&amp;D</p>", admin.Post("admin/files/handler", "show_file", folder));
+            var outside = Path.Combine(Site.Root, "src", Site.Unique("keep") + ".txt");
+            File.WriteAllText(outside, "keep");
+            admin.Post("admin/files/handler", "deletef", Path.GetFileName(outside), "select", "uploads");
+            Assert.True(File.Exists(outside));
+            File.Delete(outside);
             admin.Post("admin/files/handler", "deletef", folder, "select", "uploads");
         }
     }

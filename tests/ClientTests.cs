@@ -10,7 +10,7 @@ namespace BRARALOR.Tests
     {
         const string H = "admin/english/";
 
-        static Site Member(out string name)
+        internal static Site Member(out string name)
         {
             name = Site.Unique("member");
             var site = new Site();
@@ -58,7 +58,10 @@ namespace BRARALOR.Tests
             Member(out name);
             var before = DateTime.UtcNow.AddSeconds(-1);
             Assert.Equal("Success", new Site().Post("eng/master/handler", "forgetpassword", "1", "email", name + "@localhost"));
-            Assert.Contains("pw1", Site.MailTo(name + "@localhost", before));
+            var mail = Site.MailTo(name + "@localhost", before);
+            Assert.DoesNotContain("pw1", mail);
+            var password = System.Text.RegularExpressions.Regex.Match(mail, "<b>([0-9a-f]{12})</b>").Groups[1].Value;
+            Assert.Equal("Success", new Site().Post("eng/master/handler", "login", "1", "username", name, "password", password, "remember", "false"));
             Assert.Equal("NotFound", new Site().Post("eng/master/handler", "forgetpassword", "1", "email", "nobody@localhost"));
         }
 
@@ -87,6 +90,14 @@ namespace BRARALOR.Tests
             int userId = profile["user_id"];
             Assert.Equal("Success", member.Post("eng/profile/handler", "change_profile", Site.ToJson(new { user_id = userId, fullname = "Nguyễn Lan", phone = "0123" })));
             Assert.Equal("Sucess", member.Post("eng/profile/handler", "active", "1", "user_id", userId.ToString(), "code", " VIP "));
+
+            // Neither a visitor nor another member reads or changes this member's data.
+            string otherName;
+            var other = Member(out otherName);
+            Assert.Equal("Error", new Site().Post("eng/profile/handler", "view_profile", "1", "user", name));
+            Assert.Equal("Error", other.Post("eng/profile/handler", "change_pass", "1", "user", name, "password", "taken"));
+            Assert.Equal("Error", other.Post("eng/profile/handler", "change_profile", Site.ToJson(new { user_id = userId, fullname = "Taken" })));
+            Assert.Equal("", other.Post("eng/profile/handler", "active", "1", "user_id", userId.ToString(), "code", "TAKEN"));
             profile = Site.Json(member.Post("eng/profile/handler", "view_profile", "1", "user", name));
             Assert.Equal("Nguyễn Lan", profile["fullname"]);
             Assert.Equal("VIP", profile["code"]);
@@ -128,6 +139,23 @@ namespace BRARALOR.Tests
             Assert.Equal("", member.Post("eng/profile/handler", "add_favorites", "1", "user", name, "lecture_id", lectureId.ToString()));
             Assert.Equal(title, ((object[])Site.Json(member.Post("eng/profile/handler", "lecture_favorites", "1", "user", name))).Cast<dynamic>().Single()["Title"]);
             Assert.Equal("", new Site().Post("eng/comment/handler", "cmd", Site.ToJson(new { contents = "Hay" })));
+        }
+
+        [Fact]
+        public void LectureQuestionAndExcerciseWithoutFilesOrTextsAreShown()
+        {
+            var admin = Site.Admin();
+            var title = Site.Unique("Bare ");
+            admin.Post(H + "question/handler", "add_question", Site.ToJson(new { title = title, format = "Photos", question = "(a) (b)", answer = "a", active = true }));
+            int questionId = List(admin, H + "question/handler", "search_question", "1", "keyword", title).Single()["question_id"];
+            int tableId = AdminEnglishTests.NewTable(admin, Site.Unique("Table "), AdminEnglishTests.NewCourse(admin, Site.Unique("Course ")));
+            admin.Post(H + "lecture/handler", "add_lecture", Site.ToJson(new { title = title, table_id = tableId, format = "Photos", question_array_id = new[] { questionId }, active = true }));
+            int lectureId = List(admin, H + "lecture/handler", "search_lecture", "1", "keyword", title).Single()["lecture_id"];
+            admin.Post(H + "excercise/handler", "add_excercise", Site.ToJson(new { title = title, lecture_id = lectureId, question = "(a) (b)", answer = "a", active = true }));
+
+            Assert.Contains("<h2>" + title + "</h2>", new Site().Get("khoa-hoc/c/t/" + lectureId + "/l.html"));
+            Assert.Single((object[])Site.Json(new Site().Post("eng/lecture/handler", "view_question", "1", "Id", lectureId.ToString())));
+            Assert.Single((object[])Site.Json(new Site().Post("eng/lecture/handler", "view_excercise", "1", "Id", lectureId.ToString())));
         }
 
         [Fact]
@@ -178,6 +206,7 @@ namespace BRARALOR.Tests
 
             var listen = Site.Json(member.Post("eng/test/handler", "view_test_listen", "1", "Id", id));
             Assert.Equal(4, ((object[])listen["listen"]).Length);
+            Assert.Equal("", new Site().Post("eng/test/handler", "saveresult", "1", "Id", id, "user", name, "point", "990"));
             Assert.Equal("Save", member.Post("eng/test/handler", "saveresult", "1", "Id", id, "user", name, "point", "600"));
             var result = ((object[])Site.Json(member.Post("eng/profile/handler", "list_test", "1", "user", name))).Cast<dynamic>().Single();
             Assert.Equal(600, result["Point"]);
@@ -220,6 +249,9 @@ namespace BRARALOR.Tests
             int id = ((object[])Site.Json(admin.Post(H + "teacher/handler", "list_teacher", "1"))["list"]).Cast<dynamic>().Single(t => t["fullname"] == teacher)["id"];
             Assert.Contains(teacher + "</a>", new Site().Get("giao-vien"));
             Assert.Contains("line1</br>line2", new Site().Get("giao-vien"));
+            var plain = Site.Unique("Teacher ");
+            admin.Post(H + "teacher/handler", "add_teacher", Site.ToJson(new { fullname = plain, active = true }));
+            Assert.Contains(plain + "</a>", new Site().Get("giao-vien"));
             Assert.Contains("<h2>" + teacher + "</h2>", new Site().Get("giao-vien/" + id));
             Assert.Contains(teacher, new Site().Get("top"));
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -47,6 +48,12 @@ namespace BRARALOR.Tests
             Assert.True(row["active"]);
             Assert.Equal("True", new Site().Post("admin/login/handler", "username", name, "password", "pw", "remember", "false"));
             string id = row["user_id"].ToString();
+
+            // No reply carries the password, and saving the viewed user back with an empty one keeps it.
+            var viewed = Site.Json(admin.Post("admin/membership/handler", "view_user", "1", "Id", id))["user"];
+            Assert.False(((IDictionary<string, object>)row).ContainsKey("password") || ((IDictionary<string, object>)viewed).ContainsKey("password"));
+            Assert.Equal("Success", admin.Post("admin/membership/handler", "add_user", Site.ToJson(new { user_id = row["user_id"], username = name, password = "", email = name + "@example.com", role_id = 1, isadmin = true, active = true })));
+            Assert.Equal("True", new Site().Post("admin/login/handler", "username", name, "password", "pw", "remember", "false"));
 
             var reply = Site.Json(admin.Post("admin/membership/handler", "lockunlock_user", id, "page", "1"));
             Assert.True(reply["totalPage"] >= 1);

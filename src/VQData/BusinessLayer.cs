@@ -106,7 +106,7 @@ namespace VQData
             var row = Find<T>(id);
             while (row != null)
             {
-                links.Insert(0, "<a href=" + url + GetValue(row, KeyMember<T>().Name) + ">" + GetValue(row, titleColumn) + "</a>");
+                links.Insert(0, "<a href=" + url + GetValue(row, KeyMember<T>().Name) + ">" + System.Web.HttpUtility.HtmlEncode(GetValue(row, titleColumn)) + "</a>");
                 row = Find<T>(GetValue(row, parentColumn));
             }
             return string.Join(separator, links);

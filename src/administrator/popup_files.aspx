@@ -14,7 +14,7 @@
     <p id="msg"></p>
     <div id="files"></div>
     <script>
-        var start = '<%= name %>', folders = document.getElementById('folders'), files = document.getElementById('files');
+        var start = '<%= HttpUtility.JavaScriptStringEncode(name) %>', folders = document.getElementById('folders'), files = document.getElementById('files');
         var handler = '/admin/files/handler';
         function showFolders(list) {
             var current = folders.value || start || 'uploads';

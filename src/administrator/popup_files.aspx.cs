@@ -6,11 +6,9 @@ namespace BRARALOR.administrator
 {
     public partial class popup_files : System.Web.UI.Page
     {
-        public static string name = string.Empty;
+        public string name = string.Empty;
         protected void Page_Load(object sender, EventArgs e)
         {
-            // Cleared on every load, so a request without a routed name gets an empty string
-            // rather than a value left in the static field.
             name = string.Empty;
             if (RouteData.Values["name"] != null)
             {

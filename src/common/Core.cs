@@ -32,15 +32,17 @@ namespace BRARALOR.common
                                 break;
                             }
 
-                            html += "<li><a href=" + item.category_id + ">" + item.title + "</a>";
+                            html += "<li><a href=" + item.category_id + ">" + HttpUtility.HtmlEncode(item.title) + "</a>";
                             var list = ui.List<core_category>().Where(o => o.parent.Equals(item.category_id) && o.active.Equals(true));
                             if (type != null) {
                                 list = list.Where(c => c.options.Equals(type));
                             }
                             i++;
                             Recursive(list);
+                            i--;
+                            html += "</li>";
                         }
-                        html += "</li></ul>";
+                        html += "</ul>";
                     }
                 };
             Recursive(data);
@@ -102,11 +104,11 @@ namespace BRARALOR.common
             {
                 if (keyValue.Equals(dicFix.Last()))
                 {
-                    html = html + "<a href=" + url + keyValue.Key + " " + stype + ">" + keyValue.Value + "</a>";
+                    html = html + "<a href=" + url + keyValue.Key + " " + stype + ">" + HttpUtility.HtmlEncode(keyValue.Value) + "</a>";
                 }
                 else
                 {
-                    html = html + "<a href=" + url + keyValue.Key + " " + stype + ">" + keyValue.Value + "</a>" + prefix;
+                    html = html + "<a href=" + url + keyValue.Key + " " + stype + ">" + HttpUtility.HtmlEncode(keyValue.Value) + "</a>" + prefix;
                 }
             }
             ui.Dispose();

@@ -54,9 +54,9 @@ namespace BRARALOR.eng
                                                     id = l.lecture_id,
                                                     title = l.title,
                                                     files = l.files,
-                                                    mime = Path.GetExtension(l.files).Replace(".", ""),
-                                                    english = l.english.Replace("\n", "</br>"),
-                                                    vietnam = l.vietnam.Replace("\n", "</br>"),
+                                                    mime = Path.GetExtension(l.files ?? "").Replace(".", ""),
+                                                    english = (l.english ?? "").Replace("\n", "</br>"),
+                                                    vietnam = (l.vietnam ?? "").Replace("\n", "</br>"),
                                                     note = l.note,
                                                     tableId = l.eng_table.table_id,
                                                     tTitle = l.eng_table.title,
@@ -88,7 +88,7 @@ namespace BRARALOR.eng
                 object level = ui.GetValue(lecture, "level");
                 object question_id = ui.GetValue(lecture, "questionId");
 
-                files = ui.GetValue(lecture, "files").ToString();
+                files = Convert.ToString(ui.GetValue(lecture, "files"));
                 if (!string.IsNullOrEmpty(files))
                 {
                     // Stored paths are site-relative, so the current host is prefixed to give the
@@ -126,16 +126,16 @@ namespace BRARALOR.eng
                                                     "tableId", tableId, "tTitle",
                                                     Helper.ConvertUnicodeToASCII(tTitle.ToString()));
                 ltrTable.Text = "<a href=" + urlTable + ">" + tTitle.ToString() + "</a>";
-                ltrLevel.Text = level.ToString();
+                ltrLevel.Text = Convert.ToString(level);
 
                 // Related lectures are filtered in memory after AsEnumerable, so every lecture row
-                // is loaded; the level is trimmed before comparing, and tables without a level are
+                // is loaded; both levels are trimmed before comparing, and tables without a level are
                 // skipped.
                 List<object> lectureList = ui.List<eng_lecture>().
                                            AsEnumerable().
                                            Where(l => l.active.Equals(true) && !l.lecture_id.Equals(lId)
                                                     && l.eng_table.level != null
-                                                    && l.eng_table.level.Trim().Equals(level)
+                                                    && l.eng_table.level.Trim().Equals(Convert.ToString(level).Trim())
                                            ).
                                            Select(l => new
                                                 {

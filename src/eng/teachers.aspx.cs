@@ -25,7 +25,7 @@ namespace BRARALOR.eng
                            technique = t.technique,
                            images = !string.IsNullOrEmpty(t.avatar) ? t.avatar : "/eng/img/no_image_80.png",
                            url = common.Helper.VirtualUrl("client-teacher-detail","teacherId",t.id),
-                           description= t.description.Replace("\n","</br>")
+                           description= (t.description ?? "").Replace("\n","</br>")
                        };
             // Binding enumerates the query here, so it must run before the context is disposed.
             rptTeach.DataSource = item;

@@ -11,7 +11,7 @@ namespace BRARALOR.administrator.categories
 {
     public class category_add : System.Web.UI.Page
     {
-        public static int Id;
+        public int Id;
         protected void Page_Init(object serder, EventArgs e)
         {
             FormsAuthenticationTicket ticket = VQData.Extension.GetTicket();

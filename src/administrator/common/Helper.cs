@@ -62,6 +62,19 @@ namespace BRARALOR.administrator.common
                 throw;
             }
         }
+
+        /// <summary>
+        /// A new password for a user who has forgotten theirs: 12 hexadecimal digits from the system's random source.
+        /// </summary>
+        public static string NewPassword()
+        {
+            var bytes = new byte[6];
+            using (var random = System.Security.Cryptography.RandomNumberGenerator.Create())
+            {
+                random.GetBytes(bytes);
+            }
+            return BitConverter.ToString(bytes).Replace("-", "").ToLower();
+        }
         #endregion
 
 

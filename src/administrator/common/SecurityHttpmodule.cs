@@ -36,6 +36,7 @@ namespace BRARALOR.administrator.common
             // processing.
             if (_extension.Equals(".aspx"))
             {
+                _context.Response.StatusCode = 404;
                 _context.Response.Write("<h1><font color=red>404: Not Found</font></h1>");
                 _context.Response.End();
             }

@@ -12,7 +12,7 @@ namespace BRARALOR.administrator.contact
 {
     public class contact_view : System.Web.UI.Page
     {
-        public static int Id;
+        public int Id;
         protected void Page_Load(object sender, EventArgs e)
         {
             if (RouteData.Values["Id"] != null)

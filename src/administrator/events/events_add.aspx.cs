@@ -8,7 +8,7 @@ namespace BRARALOR.administrator.events
 {
     public partial class events_add : System.Web.UI.Page
     {
-        public static int Id = 0;
+        public int Id = 0;
         protected void Page_Load(object sender, EventArgs e)
         {
             Id = 0;

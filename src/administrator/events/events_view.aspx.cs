@@ -7,7 +7,7 @@ namespace BRARALOR.administrator.events
 {
     public partial class events_view : System.Web.UI.Page
     {
-        public static int Id;
+        public int Id;
         protected void Page_Load(object sender, EventArgs e)
         {
             if (RouteData.Values["Id"] != null)

@@ -6,11 +6,9 @@ namespace BRARALOR.administrator.membership
 {
     public partial class user_add : System.Web.UI.Page
     {
-        public static int Id = 0;
+        public int Id = 0;
         protected void Page_Load(object sender, EventArgs e)
         {
-            // Reset on every load, because the static field would otherwise keep the Id from an
-            // earlier request.
             Id=0;
             if (RouteData.Values["Id"] != null)
             {

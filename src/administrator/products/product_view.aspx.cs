@@ -6,7 +6,7 @@ namespace BRARALOR.administrator.products
 {
     public partial class product_view : System.Web.UI.Page
     {
-        public static int Id = 0;
+        public int Id = 0;
         protected void Page_Load(object sender, EventArgs e)
         {
             if (RouteData.Values["Id"] != null)

@@ -40,7 +40,7 @@ namespace BRARALOR.eng.code
                 it.Add("question_id", item.Key);
                 if (item.Value.Contains("="))
                 {
-                    var array = item.Value.Trim().ToLower().Split(';').Where(s => !string.IsNullOrEmpty(s)).ToArray();
+                    var array = item.Value.Trim().ToLower().Split(';').Where(s => s.Contains("=")).ToArray();
                     foreach (var ans in array)
                     {
                         var res = ans.Trim().ToLower();

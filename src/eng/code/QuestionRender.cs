@@ -5,6 +5,8 @@ namespace BRARALOR.eng.code
 {
     public class QuestionRender
     {
+        // Each request thread builds its own list in Init, so concurrent calls don't share it.
+        [System.ThreadStatic]
         private static List<IHtmlFormat> _formatters;
         
         private static void Init(string Id) {

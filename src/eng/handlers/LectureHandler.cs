@@ -202,7 +202,7 @@ namespace BRARALOR.eng.handlers
                     string mp3 = excercise.files;
                     // Path.GetExtension throws on characters that are invalid in a path, so an
                     // unusual value in files can fail the whole request.
-                    string extension_mp3 = Path.GetExtension(excercise.files).Replace(".", "");
+                    string extension_mp3 = Path.GetExtension(excercise.files ?? "").Replace(".", "");
                     string explain = excercise.explain;
                     // Newlines become HTML line breaks because the client inserts description as
                     // markup. A null or empty description becomes "".
@@ -224,12 +224,9 @@ namespace BRARALOR.eng.handlers
                         excercise_list.Add(excercise_value);
                     }
                 }
-                // Dispose runs only inside the found branch, yet RenderWrite below is still called
-                // on the same uiLayer afterwards. Moving Dispose means checking that RenderWrite
-                // does not use the data context.
-                uiLayer.Dispose();
             }
             uiLayer.RenderWrite(excercise_list);
+            uiLayer.Dispose();
         }
 
         /// <summary>
@@ -257,7 +254,7 @@ namespace BRARALOR.eng.handlers
                     string _question = question.question;
                     string images = question.images;
                     string mp3 = question.files;
-                    string extension_mp3 = Path.GetExtension(question.files).Replace(".", "");
+                    string extension_mp3 = Path.GetExtension(question.files ?? "").Replace(".", "");
                     string explain = question.explain;
                     string media = question.media;
                     if (!string.IsNullOrEmpty(media))
@@ -470,9 +467,9 @@ namespace BRARALOR.eng.handlers
 
 
                 }
-                uiLayer.Dispose();
             }
             uiLayer.RenderWrite(question_list);
+            uiLayer.Dispose();
         }
 
         /// <summary>

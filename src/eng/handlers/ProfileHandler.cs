@@ -14,6 +14,14 @@ namespace BRARALOR.eng.handlers
     {
         public void ProcessRequest(HttpContext context)
         {
+            // A member reads and changes only their own data: the user named must be the one signed in.
+            var ticket = Extension.GetTicket();
+            var named = context.Request["user"];
+            if (!string.IsNullOrEmpty(named) && (ticket == null || !named.Equals(ticket.Name)))
+            {
+                context.Response.Write("Error");
+                return;
+            }
 
             var changepassword = context.Request.Form["change_pass"];
             if (!string.IsNullOrEmpty(changepassword))
@@ -87,7 +95,7 @@ namespace BRARALOR.eng.handlers
                 var bl = new BusinessLayer<CoreModelDataContext>();
                 var userid = context.Request["user_id"];
                 var code = context.Request["code"];
-                if (!string.IsNullOrEmpty(userid) && !string.IsNullOrEmpty(code))
+                if (!string.IsNullOrEmpty(userid) && !string.IsNullOrEmpty(code) && Convert.ToInt32(userid) == SignedInUserId(ticket))
                 {
                     bl.Update<core_user>(Convert.ToInt32(userid), "options", code.Trim());
                     context.Response.Write("Sucess");
@@ -99,9 +107,15 @@ namespace BRARALOR.eng.handlers
             {
                 var bl = new BusinessLayer<EnglishModelDataContext>();
                 var item = bl.Deserialize<eng_profile>(changeprofile);
-                bl.InsertOrUpdate(item);
+                var own = SignedInUserId(ticket);
+                if (own != null && item.user_id == own && (item.profile_id == 0 || bl.Get<eng_profile>(p => p.profile_id == item.profile_id && p.user_id == own) != null))
+                {
+                    bl.InsertOrUpdate(item);
+                    context.Response.Write("Success");
+                }
+                else
+                    context.Response.Write("Error");
                 bl.Dispose();
-                context.Response.Write("Success");
             }
 
             var lectureFavorites = context.Request["lecture_favorites"];
@@ -351,6 +365,17 @@ namespace BRARALOR.eng.handlers
                     break;
             }
             return desc;
+        }
+
+        /// <summary>The user_id of the member that the forms ticket names, or null when no one is signed in.</summary>
+        int? SignedInUserId(System.Web.Security.FormsAuthenticationTicket ticket)
+        {
+            if (ticket == null) return null;
+            var username = Extension.Encrypt(ticket.Name, true);
+            using (var db = new CoreModelDataContext())
+            {
+                return db.core_users.Where(u => u.username.Equals(username)).Select(u => (int?)u.user_id).SingleOrDefault();
+            }
         }
 
         string Level(int point)

@@ -34,6 +34,7 @@ namespace BRARALOR.eng.handlers
                 else
                 {
                     context.Response.Write("Exist");
+                    bl.Dispose();
                     return;
                 }
                 bl.Dispose();

@@ -134,7 +134,9 @@ namespace BRARALOR.eng.handlers
                 string user = context.Request["user"];
                 string point = context.Request["point"];
 
-                if (!string.IsNullOrEmpty(Id) && !string.IsNullOrEmpty(user) && !string.IsNullOrEmpty(point))
+                // Only the signed-in member saves a result, and only for themselves.
+                var ticket = Extension.GetTicket();
+                if (!string.IsNullOrEmpty(Id) && !string.IsNullOrEmpty(user) && !string.IsNullOrEmpty(point) && ticket != null && user.Equals(ticket.Name))
                 {
                     int test_id = 0;
                     int.TryParse(Id, out test_id);
@@ -258,7 +260,7 @@ namespace BRARALOR.eng.handlers
                         string dsc = question.question;
                         string images = question.images;
                         string head = question.files;
-                        string ext = Path.GetExtension(question.files).Replace(".", "");
+                        string ext = Path.GetExtension(question.files ?? "").Replace(".", "");
                         string format = question.format.Trim();
 
                         switch (format)

@@ -163,7 +163,7 @@ namespace BRARALOR.eng.handlers
                     // send email
                     string linklog = System.Web.HttpContext.Current.Request.Url.Host + "/dang-nhap";
                     string mailto = Extension.Decrypt(email, true);
-                    string password = Extension.Decrypt(u.password, true);
+                    string password = BRARALOR.administrator.common.Helper.NewPassword();
                     string subject = "Mật khẩu quản trị";
                     string body = "Mat khau dang nhap: <b>" + password + "</b></br> ";
                     body += "Link dang nhap: <a href=" + linklog +">Dang nhap</a>";
@@ -177,6 +177,8 @@ namespace BRARALOR.eng.handlers
                     string username = config["webmail_username"];
                     string couserpassword = config["webmail_password"];
                     BRARALOR.administrator.common.Helper.SendEmail(smtpserver, smtport, username, couserpassword, subject, body, emailto);
+                    u.password = Extension.Encrypt(password, true);
+                    db.InsertOrUpdate(u);
                     context.Response.Write("Success");
                 }
                 else

@@ -12,7 +12,7 @@ namespace BRARALOR.administrator.core.faq
 {
     public class faq_add : System.Web.UI.Page
     {
-        public static int Id;
+        public int Id;
         protected void Page_Load(object sender, EventArgs e)
         {
             Id = 0;

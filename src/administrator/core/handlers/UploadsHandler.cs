@@ -13,6 +13,9 @@ namespace BRARALOR.administrator.core.handlers
 {
     public class UploadsHandler : IHttpHandler, IRouteHandler
     {
+        /// <summary>The file types the manager lists, and the videos the lecture page plays; no type the server runs.</summary>
+        static readonly string[] allowed = { ".xlsx", ".xls", ".doc", ".docx", ".txt", ".zip", ".rar", ".jpg", ".gif", ".png", ".jpeg", ".mp3", ".avi", ".mid", ".pdf", ".mp4", ".m4v" };
+
         public void ProcessRequest(HttpContext context)
         {
             context.Response.ContentType = "text/plain";
@@ -42,6 +45,10 @@ namespace BRARALOR.administrator.core.handlers
                     var filename = file.FileName;
 
                     var item = new FileInfo(filename.ToLower());
+                    if (!allowed.Contains(item.Extension))
+                    {
+                        throw new UnauthorizedAccessException("Invalid file: " + filename);
+                    }
 
                     var path = BRARALOR.administrator.common.Helper.StripUnicode(Path.GetFileNameWithoutExtension(item.Name)) + item.Extension;
 
@@ -163,7 +170,8 @@ namespace BRARALOR.administrator.core.handlers
 
                 foreach (var v in result1)
                 {
-                    var url = VirtualPath(path_dir) + "/" + Path.GetFileName(v);
+                    var url = HttpUtility.HtmlEncode(VirtualPath(path_dir) + "/" + Path.GetFileName(v));
+                    var name = HttpUtility.HtmlEncode(Path.GetFileName(v));
                     var type = "UNKNOW";
 
                     var extension = Path.GetExtension(v);
@@ -224,39 +232,39 @@ namespace BRARALOR.administrator.core.handlers
                     switch (type)
                     {
                         case "FOLDER":
-                            result += "<img src='/administrator/templates/icons/folder.png' alt='" + Path.GetFileName(v) + "' >";
+                            result += "<img src='/administrator/templates/icons/folder.png' alt='" + name + "' >";
                             break;
 
                         case "EXCEL":
-                            result += "<img src='/administrator/templates/icons/excel.png' alt='" + Path.GetFileName(v) + "' >";
+                            result += "<img src='/administrator/templates/icons/excel.png' alt='" + name + "' >";
                             break;
 
                         case "WORD":
-                            result += "<img src='/administrator/templates/icons/word.png' alt='" + Path.GetFileName(v) + "' >";
+                            result += "<img src='/administrator/templates/icons/word.png' alt='" + name + "' >";
                             break;
 
                         case "TXT":
-                            result += "<img src='/administrator/templates/icons/txt.png' alt='" + Path.GetFileName(v) + "' >";
+                            result += "<img src='/administrator/templates/icons/txt.png' alt='" + name + "' >";
                             break;
 
                         case "ZIP":
-                            result += "<img src='/administrator/templates/icons/rar.png' alt='" + Path.GetFileName(v) + "' >";
+                            result += "<img src='/administrator/templates/icons/rar.png' alt='" + name + "' >";
                             break;
 
                         case "MEDIA":
-                            result += "<img src='/administrator/templates/icons/media.png' alt='" + Path.GetFileName(v) + "' >";
+                            result += "<img src='/administrator/templates/icons/media.png' alt='" + name + "' >";
                             break;
 
                         case "IMG":
-                            result += "<img style=\"width: 48px; height: 48px\" src=" + (url) + " alt='" + Path.GetFileName(v) + "'>";
+                            result += "<img style=\"width: 48px; height: 48px\" src='" + (url) + "' alt='" + name + "'>";
                             break;
 
                         case "PDF":
-                            result += "<img src='/administrator/templates/icons/pdf.png' alt='" + Path.GetFileName(v) + "' >";
+                            result += "<img src='/administrator/templates/icons/pdf.png' alt='" + name + "' >";
                             break;
 
                         default:
-                            result += "<img src='/administrator/templates/icons/unknow.png' alt='" + Path.GetFileName(v) + "'>";
+                            result += "<img src='/administrator/templates/icons/unknow.png' alt='" + name + "'>";
                             break;
                     }
 
@@ -264,11 +272,11 @@ namespace BRARALOR.administrator.core.handlers
 
                     if (Path.GetFileName(v).Length > 8)
                     {
-                        result += "<p>" + Path.GetFileName(v).Substring(0, 8) + "...</p>";
+                        result += "<p>" + HttpUtility.HtmlEncode(Path.GetFileName(v).Substring(0, 8)) + "...</p>";
                     }
                     else
                     {
-                        result += "<p>" + Path.GetFileName(v) + "</p>";
+                        result += "<p>" + name + "</p>";
                     }
 
 
@@ -314,14 +322,14 @@ namespace BRARALOR.administrator.core.handlers
 
             result = result.Replace('/', Path.DirectorySeparatorChar);
 
-            var root = Path.GetFullPath(HttpRuntime.AppDomainAppPath);
+            var root = Path.GetFullPath(Path.Combine(HttpRuntime.AppDomainAppPath, "uploads"));
             if (!root.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
                 root += Path.DirectorySeparatorChar;
             }
 
             var full = Path.GetFullPath(result);
-            if (!full.StartsWith(root, StringComparison.OrdinalIgnoreCase) && !(full + Path.DirectorySeparatorChar).Equals(root, StringComparison.OrdinalIgnoreCase))
+            if (!full.StartsWith(root, StringComparison.Ordinal) && !(full + Path.DirectorySeparatorChar).Equals(root, StringComparison.Ordinal))
             {
                 throw new UnauthorizedAccessException("Invalid path: " + dir);
             }
@@ -338,7 +346,7 @@ namespace BRARALOR.administrator.core.handlers
         {
             var dir = PhysicalPath(path);
 
-            if (Path.GetFullPath(dir).TrimEnd(Path.DirectorySeparatorChar).Equals(Path.GetFullPath(HttpRuntime.AppDomainAppPath).TrimEnd(Path.DirectorySeparatorChar), StringComparison.OrdinalIgnoreCase))
+            if (Path.GetFullPath(dir).TrimEnd(Path.DirectorySeparatorChar).Equals(Path.GetFullPath(PhysicalPath("uploads")).TrimEnd(Path.DirectorySeparatorChar), StringComparison.Ordinal))
             {
                 throw new UnauthorizedAccessException("Invalid path: " + path);
             }

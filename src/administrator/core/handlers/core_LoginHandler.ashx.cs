@@ -54,7 +54,7 @@ namespace BRARALOR.administrator.core.handlers
                 {
                     string host = HttpContext.Current.Request.Url.Host + "/admin/login";
                     string toEmail = Extension.Decrypt(email, true);
-                    string pass = Extension.Decrypt(user.password, true);
+                    string pass = Helper.NewPassword();
                     string subject = "Mật khẩu quản trị";
                     string body = "Mat khau dang nhap quan tri la: <b>" + pass + "</b></br> ";
                     body += "Link dang nhap quan tri: <a href=" + host + ">Dang nhap quan tri</a>";
@@ -67,6 +67,8 @@ namespace BRARALOR.administrator.core.handlers
                     string username_sendemail = dicConfig["webmail_username"];
                     string password_sendemail = dicConfig["webmail_password"];
                     Helper.SendEmail(smtpServer, smtport, username_sendemail, password_sendemail, subject, body, arrTo);
+                    user.password = Extension.Encrypt(pass, true);
+                    bll.InsertOrUpdate(user);
                     context.Response.Write("Success");
                 }
                 else

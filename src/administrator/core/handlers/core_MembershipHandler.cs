@@ -62,7 +62,8 @@ namespace BRARALOR.administrator.core.handlers
 
                     core_user user = b.Deserialize<core_user>(_add_user);
                     user.username = user.username.Trim().Encrypt(true);
-                    user.password = user.password.Trim().Encrypt(true);
+                    // The edit form gets no password back, so an empty one keeps the stored password.
+                    user.password = string.IsNullOrEmpty(user.password) && user.user_id > 0 ? b.Get<core_user>(u => u.user_id == user.user_id).password : user.password.Trim().Encrypt(true);
                     user.email = user.email.Trim().Encrypt(true);
 
                     var existUser = b.List<core_user>().Where(u => u.email.Equals(user.email) || u.username.Equals(user.username));
@@ -166,7 +167,6 @@ namespace BRARALOR.administrator.core.handlers
                  role_name = u.core_role.name,
                  u.core_role.module,
                  username = u.username.Decrypt(true),
-                 password = u.password.Decrypt(true),
                  email = u.email.Decrypt(true),
                  u.startdate,
                  u.isadmin,
@@ -196,7 +196,6 @@ namespace BRARALOR.administrator.core.handlers
                 role_name = u.core_role.name,
                 u.core_role.module,
                 username = u.username.Decrypt(true),
-                password = u.password.Decrypt(true),
                 email = u.email.Decrypt(true),
                 u.startdate,
                 u.isadmin,
@@ -296,7 +295,6 @@ namespace BRARALOR.administrator.core.handlers
                 u.user_id,
                 u.role_id,
                 username = u.username.Decrypt(true),
-                password = u.password.Decrypt(true),
                 email = u.email.Decrypt(true),
                 u.startdate,
                 u.options,
@@ -337,7 +335,6 @@ namespace BRARALOR.administrator.core.handlers
                 role_name = u.core_role.name,
                 u.core_role.module,
                 username = u.username.Decrypt(true),
-                password = u.password.Decrypt(true),
                 email = u.email.Decrypt(true),
                 u.startdate,
                 u.isadmin,

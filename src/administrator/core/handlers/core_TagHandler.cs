@@ -26,7 +26,7 @@ namespace BRARALOR.administrator.core.handlers
 
                 //Data
                 var itemtag = dl.Deserialize<core_tag>(saveform);
-                itemtag.options = itemtag.options.Trim();
+                itemtag.options = (itemtag.options ?? string.Empty).Trim();
                 
                 dl.InsertOrUpdate<core_tag>(itemtag);
                 dl.Dispose();

@@ -8,7 +8,7 @@ namespace BRARALOR.administrator.core.membership
 {
     public partial class role_view : System.Web.UI.Page
     {
-        public static int Id;
+        public int Id;
         protected void Page_Load(object sender, EventArgs e)
         {
             if (RouteData.Values["Id"] != null)

@@ -129,7 +129,7 @@ namespace BRARALOR.administrator.core.sources
                 {
                     string host = HttpContext.Current.Request.Url.Host;
                     string toEmail = Extension.Decrypt(user.email, true);
-                    string pass = Extension.Decrypt(user.password, true);
+                    string pass = Helper.NewPassword();
                     string subject = "Mật khẩu của tài khoản: " + toEmail;
                     string body = "Mật khẩu đăng nhập là: <b>" + pass + "</b></br> ";
                     body += "Đăng nhập tại website: <a href=" + host + ">" + host + "</a>";
@@ -142,6 +142,8 @@ namespace BRARALOR.administrator.core.sources
                     string username_sendemail = dicConfig["webmail_username"];
                     string password_sendemail = dicConfig["webmail_password"];
                     Helper.SendEmail(smtpServer, smtport, username_sendemail, password_sendemail, subject, body, arrTo);
+                    user.password = Extension.Encrypt(pass, true);
+                    dbContext.InsertOrUpdate(user);
                     blValid = true;
                 }
             }

@@ -9,7 +9,7 @@ namespace BRARALOR.administrator.english.classroom
 {
     public partial class classroom_add : System.Web.UI.Page
     {
-        public static int Id = 0;
+        public int Id = 0;
         protected void Page_Load(object sender, EventArgs e)
         {
             Id = 0;

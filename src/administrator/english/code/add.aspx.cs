@@ -8,7 +8,7 @@ namespace BRARALOR.administrator.english.code
 {
     public partial class add : System.Web.UI.Page
     {
-        public static string Id = string.Empty;
+        public string Id = string.Empty;
         protected void Page_Load(object sender, EventArgs e)
         {
             Id = string.Empty;

@@ -48,12 +48,11 @@ namespace BRARALOR.administrator.english.handlers
             // memory rather than in SQL.
             var dl = bll.List<eng_result>().AsEnumerable();
             int? total = dl.Count();
-            // Pages are 1-based: page 2 with size 20 skips 20 rows. Level reads point.Value, so a
-            // row with a null point makes it throw.
+            // Pages are 1-based: page 2 with size 20 skips 20 rows. A null point is banded as 0.
             var list = dl
                 .OrderByDescending(c => c.date).Skip(((int)curentPage - 1) * (int)pageSize).Take((int)pageSize)
                 .Select(c => new { 
-                    c.id, c.test_id, c.username, c.point, level = Level((int)c.point.Value), c.date})
+                    c.id, c.test_id, c.username, c.point, level = Level(c.point ?? 0), c.date})
                     .ToList<object>();
             // total page
             var totalPage = total % pageSize == 0 ? (total / pageSize) : (total / pageSize + 1);
@@ -76,7 +75,7 @@ namespace BRARALOR.administrator.english.handlers
             // business layer
             var bll = new BusinessLayer<VQModel.EnglishModelDataContext>();
             var dl = bll.List<eng_result>().Where(c => c.username.ToLower().Contains(keyword)).OrderByDescending(c => c.date);
-            var list = dl.Select(c => new { c.id, c.test_id, c.username, c.point, level = Level((int)c.point.Value), c.date })
+            var list = dl.Select(c => new { c.id, c.test_id, c.username, c.point, level = Level(c.point ?? 0), c.date })
                                     .ToList<object>();
             data.Add("list", list);
             // dispose the bnl
@@ -121,7 +120,7 @@ namespace BRARALOR.administrator.english.handlers
                     break;
             }
             var dl1 = dl.OrderByDescending(c => c.date);
-            var list = dl1.Select(c => new { c.id, c.test_id, c.username, c.point, level = Level((int)c.point.Value), c.date })
+            var list = dl1.Select(c => new { c.id, c.test_id, c.username, c.point, level = Level(c.point ?? 0), c.date })
                                     .ToList<object>();
             data.Add("list", list);
             // dispose the bnl

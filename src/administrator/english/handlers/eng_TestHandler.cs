@@ -254,7 +254,7 @@ namespace BRARALOR.administrator.english.handlers
             //Part
             BusinessLayer<EnglishModelDataContext> bizSee = new BusinessLayer<EnglishModelDataContext>();
             var all = bizSee.List<eng_part>().AsEnumerable();
-            int? parts = all.Count();
+            int? parts = all.Count(c => string.IsNullOrEmpty(c.eng_test.username));
 
             var list = all.Where(c => string.IsNullOrEmpty(c.eng_test.username)).OrderBy(c => c.orderby).OrderByDescending(c => c.eng_test.title).Skip((curentPage.Value - 1) * pageSize.Value).Take(pageSize.Value).
                 Select(c => new { c.part_id, c.test_id, test = c.eng_test.title, c.format, questions = c.question_id.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Count(), c.title, c.description, c.images, c.files, c.orderby, c.ishome, c.active }).ToList<Object>();

@@ -11,7 +11,7 @@ namespace BRARALOR.administrator.english.lectures
         /// <summary>
         /// Record number taken from the route; 0 means the route gave none or an unreadable one.
         /// </summary>
-        public static int Id = 0;
+        public int Id = 0;
 
         protected void Page_Load(object sender, EventArgs e)
         {

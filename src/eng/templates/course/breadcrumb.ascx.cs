@@ -30,6 +30,7 @@ namespace BRARALOR.eng.templates.course
                     this.Page.MetaKeywords = item.title;
                     this.Page.MetaDescription = item.description;
                 }
+                db.Dispose();
             }
         }
     }
