@@ -148,12 +148,16 @@ namespace BRARALOR.Tests
             var title = Site.Unique("Bare ");
             admin.Post(H + "question/handler", "add_question", Site.ToJson(new { title = title, format = "Photos", question = "(a) (b)", answer = "a", active = true }));
             int questionId = List(admin, H + "question/handler", "search_question", "1", "keyword", title).Single()["question_id"];
-            int tableId = AdminEnglishTests.NewTable(admin, Site.Unique("Table "), AdminEnglishTests.NewCourse(admin, Site.Unique("Course ")));
+            admin.Post(H + "lecture/handler", "add_table", Site.ToJson(new { title = title, course_id = AdminEnglishTests.NewCourse(admin, Site.Unique("Course ")), level = "Beginning ", files = "", active = true }));
+            int tableId = List(admin, H + "lecture/handler", "search_table", "1", "keyword", title).Single()["table_id"];
             admin.Post(H + "lecture/handler", "add_lecture", Site.ToJson(new { title = title, table_id = tableId, format = "Photos", question_array_id = new[] { questionId }, active = true }));
-            int lectureId = List(admin, H + "lecture/handler", "search_lecture", "1", "keyword", title).Single()["lecture_id"];
+            admin.Post(H + "lecture/handler", "add_lecture", Site.ToJson(new { title = title + " next", table_id = tableId, files = "", active = true }));
+            int lectureId = List(admin, H + "lecture/handler", "search_lecture", "1", "keyword", title).Single(l => l["title"] == title)["lecture_id"];
             admin.Post(H + "excercise/handler", "add_excercise", Site.ToJson(new { title = title, lecture_id = lectureId, question = "(a) (b)", answer = "a", active = true }));
 
-            Assert.Contains("<h2>" + title + "</h2>", new Site().Get("khoa-hoc/c/t/" + lectureId + "/l.html"));
+            var page = new Site().Get("khoa-hoc/c/t/" + lectureId + "/l.html");
+            Assert.Contains("<h2>" + title + "</h2>", page);
+            Assert.Contains(title + " next</a> Beginning", page);
             Assert.Single((object[])Site.Json(new Site().Post("eng/lecture/handler", "view_question", "1", "Id", lectureId.ToString())));
             Assert.Single((object[])Site.Json(new Site().Post("eng/lecture/handler", "view_excercise", "1", "Id", lectureId.ToString())));
         }
