@@ -11,7 +11,6 @@ namespace BRARALOR.administrator
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            MembershipData membershipController = new MembershipData();
             System.Web.Security.FormsAuthenticationTicket ticket = Extension.GetTicket();
             // A user who already holds a forms ticket is sent straight to /admin. Redirect ends
             // the response, so the login form is never rendered.

@@ -39,47 +39,37 @@ namespace BRARALOR.common
 
         public static string VirtualUrl(string routingName, RouteValueDictionary parameters)
         {
-                var url = string.Empty;
                 var routeVirtual = RouteTable.Routes.GetVirtualPath(null, routingName, parameters);
-                url = routeVirtual.VirtualPath;
-            return url;
+            return routeVirtual.VirtualPath;
         }
 
         public static string VirtualUrl(string routingName, string keyFirst, object valueFirst)
         {
-            var url = string.Empty;
             var parameters = new RouteValueDictionary { { keyFirst, valueFirst } };
             var routeVirtual = RouteTable.Routes.GetVirtualPath(null, routingName, parameters);
-            url = routeVirtual.VirtualPath;
-            return url;
+            return routeVirtual.VirtualPath;
         }
 
         public static string VirtualUrl(string routingName, string keyFirst, object valueFirst, string keySecond, object valueSecond)
         {
-            var url = string.Empty;
             var parameters = new RouteValueDictionary { { keyFirst, valueFirst }, { keySecond, valueSecond } };
             var routeVirtual = RouteTable.Routes.GetVirtualPath(null, routingName, parameters);
-            url = routeVirtual.VirtualPath;
-            return url;
+            return routeVirtual.VirtualPath;
         }
 
         public static string VirtualUrl(string routingName, string keyFirst, object valueFirst, string keySecond, object valueSecond, string keyThird, object valueThird)
         {
-            var url = string.Empty;
             var parameters = new RouteValueDictionary { { keyFirst, valueFirst }, { keySecond, valueSecond }, { keyThird, valueThird } };
             var routeVirtual = RouteTable.Routes.GetVirtualPath(null, routingName, parameters);
-            url = routeVirtual.VirtualPath;
-            return url;
+            return routeVirtual.VirtualPath;
         }
 
 
         public static string VirtualUrl(string routingName, string keyFirst, object valueFirst, string keySecond, object valueSecond, string keyThird, object valueThird, string keyFourth, object valueFourth)
         {
-            var url = string.Empty;
             var parameters = new RouteValueDictionary { { keyFirst, valueFirst }, { keySecond, valueSecond }, { keyThird, valueThird }, { keyFourth , valueFourth} };
             var routeVirtual = RouteTable.Routes.GetVirtualPath(null, routingName, parameters);
-            url = routeVirtual.VirtualPath;
-            return url;
+            return routeVirtual.VirtualPath;
         }
 
     }

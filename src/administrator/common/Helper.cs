@@ -55,9 +55,8 @@ namespace BRARALOR.administrator.common
                 m_message.Body = body;
                 m_smtp.Send(m_message);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var ex_message = ex.Message;
                 // The rethrow keeps the original stack trace, so callers see every failure.
                 throw;
             }
@@ -167,7 +166,7 @@ namespace BRARALOR.administrator.common
                 // Use reflection to get property names, to create table, Only first time, others will follow 
                 if (oProps == null)
                 {
-                    oProps = ((Type)rec.GetType()).GetProperties();
+                    oProps = rec.GetType().GetProperties();
                     foreach (PropertyInfo pi in oProps)
                     {
                         Type colType = pi.PropertyType;

@@ -40,10 +40,6 @@ namespace BRARALOR.administrator.common
                 _context.Response.Write("<h1><font color=red>404: Not Found</font></h1>");
                 _context.Response.End();
             }
-
-
-            var _absolute_path = _context.Request.Url.AbsolutePath;
-            var _index_admin = _absolute_path.IndexOf("/admin");
         }
     }
 }

@@ -294,15 +294,13 @@ namespace BRARALOR.administrator.core.handlers
         #region Support
 
         /// <summary>
-        /// Virutlas path
+        /// Virtual path
         /// </summary>
         /// <param name="dir"></param>
         /// <returns></returns>
         string VirtualPath(string dir)
         {
-            var result = string.Empty;
-
-            result = HttpRuntime.AppDomainAppVirtualPath + dir;
+            var result = HttpRuntime.AppDomainAppVirtualPath + dir;
 
             result = result.Replace("\\", "/");
 
@@ -316,9 +314,7 @@ namespace BRARALOR.administrator.core.handlers
         /// <returns></returns>
         string PhysicalPath(string dir)
         {
-            var result = string.Empty;
-
-            result = Path.Combine(HttpRuntime.AppDomainAppPath, dir.TrimStart('/'));
+            var result = Path.Combine(HttpRuntime.AppDomainAppPath, dir.TrimStart('/'));
 
             result = result.Replace('/', Path.DirectorySeparatorChar);
 

@@ -10,7 +10,6 @@ namespace BRARALOR.administrator.core.handlers
 {
     public class core_AdvertisementsHandler : IHttpHandler, IRouteHandler
     {
-        JavaScriptSerializer serializer = new JavaScriptSerializer();
         public void ProcessRequest(HttpContext context)
         {
             string hdAdd = context.Request["add_advertisement"];

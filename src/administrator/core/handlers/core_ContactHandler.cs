@@ -180,8 +180,6 @@ namespace BRARALOR.administrator.core.handlers
     {
       get { return false; }
     }
-
-    JavaScriptSerializer serializer = new JavaScriptSerializer();
     #endregion
 
     #region Interface

@@ -13,7 +13,6 @@ namespace BRARALOR.administrator.core.handlers
     /// </summary>
     public class core_EventHandler : IHttpHandler, IRouteHandler
     {
-        private System.Web.Script.Serialization.JavaScriptSerializer serializer = new System.Web.Script.Serialization.JavaScriptSerializer();
         public void ProcessRequest(HttpContext context)
         {
 

@@ -14,8 +14,6 @@ namespace BRARALOR.administrator.core.handlers
     public class core_IntroductionHandler : IHttpHandler, System.Web.Routing.IRouteHandler
     {
 
-        JavaScriptSerializer serializer = new JavaScriptSerializer();
-
         public void ProcessRequest(HttpContext context)
         {
 

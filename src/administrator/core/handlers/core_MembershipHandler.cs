@@ -13,8 +13,6 @@ namespace BRARALOR.administrator.core.handlers
 
     public class core_MembershipHandler : IHttpHandler, System.Web.Routing.IRouteHandler
     {
-        private JavaScriptSerializer serializer = new JavaScriptSerializer();
-
         public void ProcessRequest(HttpContext context)
         {
             try

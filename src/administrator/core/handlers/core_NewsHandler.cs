@@ -15,8 +15,6 @@ namespace BRARALOR.administrator.core.handlers
     /// </summary>
     public class core_NewsHandler : IHttpHandler, IRouteHandler
     {
-        JavaScriptSerializer serializer = new JavaScriptSerializer();
-
         #region Process Of Handler
 
         /// <summary>

@@ -20,7 +20,6 @@ namespace BRARALOR.administrator.core.handlers
     /// </summary>
     public class core_ProductHandler : IHttpHandler, IRouteHandler
     {
-        JavaScriptSerializer serializer = new JavaScriptSerializer();
         public void ProcessRequest(HttpContext context)
         {
             //add core Product
@@ -153,13 +152,13 @@ namespace BRARALOR.administrator.core.handlers
             {
                 parameters.Add("product", product);
                 category_id = core.GetValue(product, "category_id");
-                string[] array_category_ = ((string)core.GetValue(product, "category")).ToString().Split(',');
+                string[] array_category_ = core.GetValue(product, "category").ToString().Split(',');
                 string[] category_array = array_category_.Where(s => !String.IsNullOrEmpty(s)).ToArray();
                 Array.ForEach(category_array, a =>
                 {
                     array_category.Add(Convert.ToInt32(a));
                 });
-                string[] array_tag_ = ((string)core.GetValue(product, "tag")).ToString().Split(',');
+                string[] array_tag_ = core.GetValue(product, "tag").ToString().Split(',');
                 string[] tag_array = array_tag_.Where(s => !String.IsNullOrEmpty(s)).ToArray();
                 Array.ForEach(tag_array, a =>
                 {

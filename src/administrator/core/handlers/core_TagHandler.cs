@@ -14,8 +14,6 @@ namespace BRARALOR.administrator.core.handlers
     /// </summary>
     public class core_TagHandler : IHttpHandler, IRouteHandler
     {
-        JavaScriptSerializer serializer = new JavaScriptSerializer();
-
         public void ProcessRequest(HttpContext context)
         {
             //Save service

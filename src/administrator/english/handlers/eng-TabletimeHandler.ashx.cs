@@ -11,7 +11,6 @@ namespace BRARALOR.administrator.english.handlers
     public class eng_TabletimeHandler : IHttpHandler, IRouteHandler
     {
 
-        private JavaScriptSerializer serializer = new JavaScriptSerializer();
         public void ProcessRequest(HttpContext context)
         {
             string add_aboutus = context.Request["add_tabletime"];

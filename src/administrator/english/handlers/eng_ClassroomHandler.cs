@@ -16,10 +16,6 @@ namespace BRARALOR.administrator.english.handlers
 {
     public class eng_ClassroomHandler : IHttpHandler, IRouteHandler
     {
-        #region Properties
-        JavaScriptSerializer serializer = new JavaScriptSerializer();
-        #endregion
-
         public void ProcessRequest(HttpContext context)
         {
             #region class

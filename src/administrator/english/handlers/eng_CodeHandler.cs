@@ -26,7 +26,6 @@ namespace BRARALOR.administrator.english.handlers
             String list = context.Request["list"];
             if (!String.IsNullOrEmpty(list))
             {
-                String page = context.Request["page"];
                 RenderListCode();
             }
             String view = context.Request["view"];

@@ -9,7 +9,6 @@ namespace BRARALOR.administrator.english.handlers
 {
     public class eng_CourseHandler : IHttpHandler, IRouteHandler
     {
-        private JavaScriptSerializer serializer = new JavaScriptSerializer();
         public void ProcessRequest(HttpContext context)
         {
             String add_course = context.Request["add_course"];

@@ -94,7 +94,7 @@ namespace BRARALOR.administrator.english.handlers
             var query = BLL.List<eng_excercise>().AsEnumerable();
 
             int? totalItem = query.Count();
-            var list = query.OrderByDescending(e => e.excercise_id).Skip((curentPage.Value - 1) * pageSize.Value).Take(pageSize.Value).Select(c => new { c.excercise_id, c.lecture_id, lecture_title = c.eng_lecture.title, c.title, c.answer, c.orderby, c.active }).ToList(); ;
+            var list = query.OrderByDescending(e => e.excercise_id).Skip((curentPage.Value - 1) * pageSize.Value).Take(pageSize.Value).Select(c => new { c.excercise_id, c.lecture_id, lecture_title = c.eng_lecture.title, c.title, c.answer, c.orderby, c.active }).ToList();
             var totalPage = totalItem % pageSize == 0 ? (totalItem / pageSize) : (totalItem / pageSize) + 1;
 
             data.Add("list", list);
@@ -115,7 +115,7 @@ namespace BRARALOR.administrator.english.handlers
 
             var query = BLL.List<eng_excercise>().AsEnumerable();
 
-            var list = query.Where(c=>c.title.ToLower().Contains(keyword)).Select(c => new { c.excercise_id, c.lecture_id, lecture_title = c.eng_lecture.title, c.title, c.answer, c.orderby, c.active }).ToList(); ;
+            var list = query.Where(c=>c.title.ToLower().Contains(keyword)).Select(c => new { c.excercise_id, c.lecture_id, lecture_title = c.eng_lecture.title, c.title, c.answer, c.orderby, c.active }).ToList();
 
             data.Add("list", list);
 

@@ -10,7 +10,6 @@ namespace BRARALOR.administrator.english.handlers
 {
     public class eng_ScheduleHandler :IHttpHandler, IRouteHandler
     {
-        JavaScriptSerializer serializer = new JavaScriptSerializer();
         public void ProcessRequest(HttpContext context)
         {
             string c_edit_renew = context.Request["add_schedule"];

@@ -259,7 +259,7 @@ namespace BRARALOR.administrator.english.handlers
             var list = all.Where(c => string.IsNullOrEmpty(c.eng_test.username)).OrderBy(c => c.orderby).OrderByDescending(c => c.eng_test.title).Skip((curentPage.Value - 1) * pageSize.Value).Take(pageSize.Value).
                 Select(c => new { c.part_id, c.test_id, test = c.eng_test.title, c.format, questions = c.question_id.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Count(), c.title, c.description, c.images, c.files, c.orderby, c.ishome, c.active }).ToList<Object>();
 
-            var totalPages = (((parts) % (pageSize)) == 0) ? ((parts) / (pageSize)) : ((parts) / (pageSize) + 1);
+            var totalPages = parts % pageSize == 0 ? parts / pageSize : parts / pageSize + 1;
             array.Add("list", list);
             array.Add("totalPage", totalPages);
             //Render
