@@ -57,8 +57,8 @@ namespace BRARALOR.common
             var ui = new VQData.UILayer<VQModel.CoreModelDataContext>();
             var dic = new Dictionary<object, object>();
             var dicFix = new Dictionary<object, object>();
-            Action<core_category> Reserve = null;
-            Reserve = (core_category o) =>
+            Action<core_category> Recursive = null;
+            Recursive = (core_category o) =>
             {
                 if (o != null)
                 {
@@ -69,15 +69,15 @@ namespace BRARALOR.common
                     {
                         dic.Add(Key, Title);
                     }
-                    var list = new core_category();
+                    var parentCategory = new core_category();
                     if (type != null)
                     {
-                        list = ui.Get<core_category>(c => c.category_id.Equals(parentValue) && c.active.Equals(true) && c.options.Equals(type));
+                        parentCategory = ui.Get<core_category>(c => c.category_id.Equals(parentValue) && c.active.Equals(true) && c.options.Equals(type));
                     }
                     else {
-                        list = ui.Get<core_category>(c => c.category_id.Equals(parentValue) && c.active.Equals(true));
+                        parentCategory = ui.Get<core_category>(c => c.category_id.Equals(parentValue) && c.active.Equals(true));
                     }
-                    Reserve(list);
+                    Recursive(parentCategory);
                 }
 
             };
@@ -92,7 +92,7 @@ namespace BRARALOR.common
                 category = ui.Get<core_category>(c => c.category_id.Equals(Id) && c.active.Equals(true));
             }
             if (category != null) {
-                Reserve(category);
+                Recursive(category);
             }
             //Then flip it around.
             foreach (var keyValue in dic.Reverse())
@@ -116,7 +116,7 @@ namespace BRARALOR.common
         }
         #endregion
 
-        #region Uiltis
+        #region Utils
 
         public static void RenderWrite(object obj) {
             var ctx = HttpContext.Current;

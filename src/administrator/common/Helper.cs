@@ -83,7 +83,7 @@ namespace BRARALOR.administrator.common
         /// default comparer, in any order. The same reference, including both null, counts as
         /// equal.
         /// </summary>
-        public static bool DictionaryEqualExcercise<TKey, TValue>(this IDictionary<TKey, TValue> first, IDictionary<TKey, TValue> second)
+        public static bool DictionaryEqual<TKey, TValue>(this IDictionary<TKey, TValue> first, IDictionary<TKey, TValue> second)
         {
             if (first == second) return true;
             if ((first == null) || (second == null)) return false;

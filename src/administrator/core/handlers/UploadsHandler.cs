@@ -166,9 +166,9 @@ namespace BRARALOR.administrator.core.handlers
                 //list folder
                 var folder = new DirectoryInfo(directory).GetDirectories().OrderByDescending(d => d.CreationTime).Select(d => d.Name);
 
-                var result1 = folder.Union(files).Distinct().ToArray();
+                var entries = folder.Union(files).Distinct().ToArray();
 
-                foreach (var v in result1)
+                foreach (var v in entries)
                 {
                     var url = HttpUtility.HtmlEncode(VirtualPath(path_dir) + "/" + Path.GetFileName(v));
                     var name = HttpUtility.HtmlEncode(Path.GetFileName(v));

@@ -31,14 +31,14 @@ namespace BRARALOR.administrator.core.handlers
           string strToEmailID = core_contact_data.email;
           string strSubject = "Reply from website " + HttpContext.Current.Request.Url.Host;
           string strBody = core_contact_data.comment;
-          string[] strAttachFile = new string[] { strToEmailID };
+          string[] arrTo = new string[] { strToEmailID };
           ConfigData config = new ConfigData();
           Dictionary<string, string> data = config.GetConfigToDic();
           string strSmtpClient = data["webmail_smtpserver"];
           int intPort = Convert.ToInt32(data["webmail_smtport"]);
           string strUserName = data["webmail_username"];
           string strMailPassword = data["webmail_password"];
-          Helper.SendEmail(strSmtpClient, intPort, strUserName, strMailPassword, strSubject, strBody, strAttachFile);
+          Helper.SendEmail(strSmtpClient, intPort, strUserName, strMailPassword, strSubject, strBody, arrTo);
           context.Response.Write("Reply to !" + strToEmailID);
         }
         else

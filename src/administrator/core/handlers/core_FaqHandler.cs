@@ -33,15 +33,15 @@ namespace BRARALOR.administrator.core.handlers
             }
 
             //list
-            string list_event = context.Request["list_faq"];
-            if (!string.IsNullOrEmpty(list_event))
+            string list_faq = context.Request["list_faq"];
+            if (!string.IsNullOrEmpty(list_faq))
                 RenderListFAQ();
 
-            string delete_event = context.Request["delete_faq"];
-            if (!string.IsNullOrEmpty(delete_event))
+            string delete_faq = context.Request["delete_faq"];
+            if (!string.IsNullOrEmpty(delete_faq))
             {
                 var _dbb = new BusinessLayer<CoreModelDataContext>();
-                _dbb.Delete<core_faq>(delete_event);
+                _dbb.Delete<core_faq>(delete_faq);
                 _dbb.Dispose();
                 RenderListFAQ();
             }

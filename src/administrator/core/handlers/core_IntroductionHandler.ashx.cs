@@ -106,7 +106,7 @@ namespace BRARALOR.administrator.core.handlers
 
 
             BusinessLayer<CoreModelDataContext> businessLayer = new BusinessLayer<CoreModelDataContext>();
-            var items = businessLayer.Get<core_introduction>
+            var introduction = businessLayer.Get<core_introduction>
                 (
                     a => a.introduction_id.Equals(Id),
                     a => new
@@ -125,13 +125,13 @@ namespace BRARALOR.administrator.core.handlers
                     }
                 );
 
-            if (items != null)
+            if (introduction != null)
             {
 
-                itemDictionary.Add("introduction", items);
-                if (businessLayer.GetValue(items, "category_id") != null)
+                itemDictionary.Add("introduction", introduction);
+                if (businessLayer.GetValue(introduction, "category_id") != null)
                 {
-                    category_id =businessLayer.GetValue(items, "category_id");
+                    category_id =businessLayer.GetValue(introduction, "category_id");
                 }
             }
 

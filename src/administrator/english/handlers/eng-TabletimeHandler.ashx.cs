@@ -13,44 +13,44 @@ namespace BRARALOR.administrator.english.handlers
 
         public void ProcessRequest(HttpContext context)
         {
-            string add_aboutus = context.Request["add_tabletime"];
-            if (!string.IsNullOrEmpty(add_aboutus))
+            string add_tabletime = context.Request["add_tabletime"];
+            if (!string.IsNullOrEmpty(add_tabletime))
             {
                 BusinessLayer<EnglishModelDataContext> business = new BusinessLayer<EnglishModelDataContext>();
-                business.InsertOrUpdate<eng_tabletime>(add_aboutus);
+                business.InsertOrUpdate<eng_tabletime>(add_tabletime);
                 business.Dispose();
                 context.Response.Write("Success Full");
             }
-            string view_aboutus = context.Request["view_tabletime"];
-            if (!string.IsNullOrEmpty(view_aboutus))
+            string view_tabletime = context.Request["view_tabletime"];
+            if (!string.IsNullOrEmpty(view_tabletime))
             {
                 string Id = context.Request["Id"];
                 RenderTableTime(Id);
             }
 
 
-            string list_aboutus = context.Request["list_tabletime"];
-            if (!string.IsNullOrEmpty(list_aboutus))
+            string list_tabletime = context.Request["list_tabletime"];
+            if (!string.IsNullOrEmpty(list_tabletime))
             {
                 RenderListTableTime();
             }
 
-            string delete_aboutus = context.Request["delete_tabletime"];
-            if (!string.IsNullOrEmpty(delete_aboutus))
+            string delete_tabletime = context.Request["delete_tabletime"];
+            if (!string.IsNullOrEmpty(delete_tabletime))
             {
                 BusinessLayer<EnglishModelDataContext> business = new BusinessLayer<EnglishModelDataContext>();
-                business.Delete<eng_tabletime>(delete_aboutus);
+                business.Delete<eng_tabletime>(delete_tabletime);
                 business.Dispose();
                 RenderListTableTime();
             }
-            string lockunlock_aboutus = context.Request["lockunlock_tabletime"];
-            if (!string.IsNullOrEmpty(lockunlock_aboutus))
+            string lockunlock_tabletime = context.Request["lockunlock_tabletime"];
+            if (!string.IsNullOrEmpty(lockunlock_tabletime))
             {
 
 
 
                 BusinessLayer<EnglishModelDataContext> business = new BusinessLayer<EnglishModelDataContext>();
-                business.LockUnLock<eng_tabletime>(lockunlock_aboutus, "active");
+                business.LockUnLock<eng_tabletime>(lockunlock_tabletime, "active");
                 business.Dispose();
                 RenderListTableTime();
             }

@@ -310,8 +310,8 @@ namespace BRARALOR.administrator.english.handlers
             //Render Table list
             var list_table = new List<VQModel.eng_table>();
             var roots = bl.List<VQModel.eng_table>().AsEnumerable().OrderByDescending(t => t.orderby).Where(t => t.parent.Equals(null));
-            Action<IEnumerable<VQModel.eng_table>> Reserve = null;
-            Reserve = (collection) =>
+            Action<IEnumerable<VQModel.eng_table>> Recursive = null;
+            Recursive = (collection) =>
             {
                 if (collection.Count() > 0)
                 {
@@ -321,13 +321,13 @@ namespace BRARALOR.administrator.english.handlers
                         {
                             list_table.Add(item);
                         }
-                        var lecture = bl.List<VQModel.eng_table>().AsEnumerable().OrderByDescending(t => t.orderby).Where(t => t.parent.Equals(item.table_id));
-                        Reserve(lecture);
+                        var children = bl.List<VQModel.eng_table>().AsEnumerable().OrderByDescending(t => t.orderby).Where(t => t.parent.Equals(item.table_id));
+                        Recursive(children);
                     }
                 }
                 return;
             };
-            Reserve(roots);
+            Recursive(roots);
             var recordTotal = list_table.Count();
             int? totalPage = (recordTotal % pageSize == 0 && pageSize != null) ? recordTotal / pageSize : recordTotal / pageSize + 1;
             var listData = list_table.Skip((curentPage.Value - 1) * pageSize.Value).Take(pageSize.Value).Select(c => new

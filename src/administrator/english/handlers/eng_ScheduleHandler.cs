@@ -12,11 +12,11 @@ namespace BRARALOR.administrator.english.handlers
     {
         public void ProcessRequest(HttpContext context)
         {
-            string c_edit_renew = context.Request["add_schedule"];
-            if (!string.IsNullOrEmpty(c_edit_renew))
+            string add_schedule = context.Request["add_schedule"];
+            if (!string.IsNullOrEmpty(add_schedule))
             {
                 BusinessLayer<EnglishModelDataContext> db = new BusinessLayer<EnglishModelDataContext>();
-                db.InsertOrUpdate<eng_schedule>(c_edit_renew);
+                db.InsertOrUpdate<eng_schedule>(add_schedule);
                 db.Dispose();
                 context.Response.Write("Success");
             }
@@ -26,24 +26,24 @@ namespace BRARALOR.administrator.english.handlers
                 object id = context.Request["Id"];
                 RenderSchedule(id);
             }
-            string c_list = context.Request["list_schedule"];
-            if (!string.IsNullOrEmpty(c_list))
+            string list_schedule = context.Request["list_schedule"];
+            if (!string.IsNullOrEmpty(list_schedule))
             {
                 RenderListSchedule();
             }
-            string c_delete_staff = context.Request["delete_schedule"];
-            if (!string.IsNullOrEmpty(c_delete_staff))
+            string delete_schedule = context.Request["delete_schedule"];
+            if (!string.IsNullOrEmpty(delete_schedule))
             {
                 BusinessLayer<EnglishModelDataContext> db = new BusinessLayer<EnglishModelDataContext>();
-                db.Delete<eng_schedule>(c_delete_staff);
+                db.Delete<eng_schedule>(delete_schedule);
                 db.Dispose();
                 RenderListSchedule();
             }
-            string c_lockunlock_staff = context.Request["lockunlock_schedule"];
-            if (!string.IsNullOrEmpty(c_lockunlock_staff))
+            string lockunlock_schedule = context.Request["lockunlock_schedule"];
+            if (!string.IsNullOrEmpty(lockunlock_schedule))
             {
                 BusinessLayer<EnglishModelDataContext> db = new BusinessLayer<EnglishModelDataContext>();
-                db.LockUnLock<eng_schedule>(c_lockunlock_staff, "active");
+                db.LockUnLock<eng_schedule>(lockunlock_schedule, "active");
                 db.Dispose();
                 RenderListSchedule();
             }

@@ -26,10 +26,10 @@ namespace BRARALOR.administrator.english.handlers
             if (!string.IsNullOrEmpty(add_test))
             {
                 //Save data
-                BusinessLayer<EnglishModelDataContext> bizSee = new BusinessLayer<EnglishModelDataContext>();
-                eng_test objSee = bizSee.Deserialize<eng_test>(add_test);
-                bizSee.InsertOrUpdate(objSee);
-                bizSee.Dispose();
+                BusinessLayer<EnglishModelDataContext> business = new BusinessLayer<EnglishModelDataContext>();
+                eng_test test = business.Deserialize<eng_test>(add_test);
+                business.InsertOrUpdate(test);
+                business.Dispose();
 
                 context.Response.Write("Success");
             }
@@ -53,9 +53,9 @@ namespace BRARALOR.administrator.english.handlers
             if (!string.IsNullOrEmpty(delete_test))
             {
                 //Save data
-                BusinessLayer<EnglishModelDataContext> bizSee = new BusinessLayer<EnglishModelDataContext>();
-                bizSee.Delete<eng_test>(delete_test);
-                bizSee.Dispose();
+                BusinessLayer<EnglishModelDataContext> business = new BusinessLayer<EnglishModelDataContext>();
+                business.Delete<eng_test>(delete_test);
+                business.Dispose();
 
                 RenderListTest();
             }
@@ -64,9 +64,9 @@ namespace BRARALOR.administrator.english.handlers
             if (!string.IsNullOrEmpty(lockunlock_test))
             {
                 //Save data
-                BusinessLayer<EnglishModelDataContext> bizSee = new BusinessLayer<EnglishModelDataContext>();
-                bizSee.LockUnLock<eng_test>(lockunlock_test, "active");
-                bizSee.Dispose();
+                BusinessLayer<EnglishModelDataContext> business = new BusinessLayer<EnglishModelDataContext>();
+                business.LockUnLock<eng_test>(lockunlock_test, "active");
+                business.Dispose();
 
                 RenderListTest();
             }
@@ -76,19 +76,19 @@ namespace BRARALOR.administrator.english.handlers
             if (!string.IsNullOrEmpty(add_part))
             {
                 //Save data
-                BusinessLayer<EnglishModelDataContext> bizSee = new BusinessLayer<EnglishModelDataContext>();
-                eng_part objSee = bizSee.Deserialize<eng_part>(add_part);
-                if (objSee.question_array_id != null)
+                BusinessLayer<EnglishModelDataContext> business = new BusinessLayer<EnglishModelDataContext>();
+                eng_part part = business.Deserialize<eng_part>(add_part);
+                if (part.question_array_id != null)
                 {
-                    objSee.question_id = string.Join(",", objSee.question_array_id);
+                    part.question_id = string.Join(",", part.question_array_id);
                 }
                 else
                 {
-                    objSee.question_id = string.Empty;
+                    part.question_id = string.Empty;
                 }
 
-                bizSee.InsertOrUpdate(objSee);
-                bizSee.Dispose();
+                business.InsertOrUpdate(part);
+                business.Dispose();
 
                 context.Response.Write("Success");
             }
@@ -97,12 +97,12 @@ namespace BRARALOR.administrator.english.handlers
             if (!string.IsNullOrEmpty(cmd))
             {
                 //Question
-                BusinessLayer<EnglishModelDataContext> bizSee = new BusinessLayer<EnglishModelDataContext>();
-                IList<Object> array = bizSee.RenderArray<eng_question>("question_id", "title", null,
+                BusinessLayer<EnglishModelDataContext> business = new BusinessLayer<EnglishModelDataContext>();
+                IList<Object> array = business.RenderArray<eng_question>("question_id", "title", null,
                                                       null, q => q.format.Equals(cmd));
-                bizSee.Dispose();
+                business.Dispose();
 
-                bizSee.RenderWrite(array);
+                business.RenderWrite(array);
             }
 
             string view_part = context.Request["view_part"];
@@ -132,9 +132,9 @@ namespace BRARALOR.administrator.english.handlers
             if (!string.IsNullOrEmpty(delete_part))
             {
                 //Save data
-                BusinessLayer<EnglishModelDataContext> bizSee = new BusinessLayer<EnglishModelDataContext>();
-                bizSee.Delete<eng_part>(delete_part);
-                bizSee.Dispose();
+                BusinessLayer<EnglishModelDataContext> business = new BusinessLayer<EnglishModelDataContext>();
+                business.Delete<eng_part>(delete_part);
+                business.Dispose();
 
                 string page = context.Request["page"];
                 RenderListPart(Convert.ToInt32(page), 8);
@@ -144,9 +144,9 @@ namespace BRARALOR.administrator.english.handlers
             if (!string.IsNullOrEmpty(lockunlock_part))
             {
                 //Save data
-                BusinessLayer<EnglishModelDataContext> bizSee = new BusinessLayer<EnglishModelDataContext>();
-                bizSee.LockUnLock<eng_part>(lockunlock_part, "active");
-                bizSee.Dispose();
+                BusinessLayer<EnglishModelDataContext> business = new BusinessLayer<EnglishModelDataContext>();
+                business.LockUnLock<eng_part>(lockunlock_part, "active");
+                business.Dispose();
 
                 string page = context.Request["page"];
                 RenderListPart(Convert.ToInt32(page), 8);
@@ -159,42 +159,42 @@ namespace BRARALOR.administrator.english.handlers
             Dictionary<string, Object> array = new Dictionary<string, Object>();
             object course_id = null;
 
-            BusinessLayer<EnglishModelDataContext> bizSee = new BusinessLayer<EnglishModelDataContext>();
+            BusinessLayer<EnglishModelDataContext> business = new BusinessLayer<EnglishModelDataContext>();
             
-            var getPart = bizSee.Get<eng_test>(c => c.test_id.Equals(Id), c => new { c.test_id, c.course_id, c.code, c.title, c.description, c.images, c.files, c.time, c.isrequest, c.orderby, c.active });
-            if (getPart != null)
+            var test = business.Get<eng_test>(c => c.test_id.Equals(Id), c => new { c.test_id, c.course_id, c.code, c.title, c.description, c.images, c.files, c.time, c.isrequest, c.orderby, c.active });
+            if (test != null)
             {
-                array.Add("test", getPart);
-                if (bizSee.GetValue(getPart, "course_id") != null)
+                array.Add("test", test);
+                if (business.GetValue(test, "course_id") != null)
                 {
-                    course_id = bizSee.GetValue(getPart, "course_id");
+                    course_id = business.GetValue(test, "course_id");
                 }
             }
             
             //Cbo
-            IList<Object> arrFile = bizSee.RenderArray<eng_course>("course_id", "title", null,
+            IList<Object> arrCourse = business.RenderArray<eng_course>("course_id", "title", null,
                                                   new List<object>() { course_id });
-            array.Add("course", arrFile);
+            array.Add("course", arrCourse);
 
             //Render
-            bizSee.Dispose();
+            business.Dispose();
 
-            bizSee.RenderWrite(array);
+            business.RenderWrite(array);
         }
 
         private void RenderListTest()
         {
             Dictionary<string, Object> array = new Dictionary<string, Object>();
 
-            BusinessLayer<EnglishModelDataContext> bizSee = new BusinessLayer<EnglishModelDataContext>();
+            BusinessLayer<EnglishModelDataContext> business = new BusinessLayer<EnglishModelDataContext>();
 
-            var list = bizSee.List<eng_test>().OrderByDescending(c => c.orderby).Select(c => new { c.test_id, c.course_id, c.code, c.title, c.description, c.images, c.files, c.time, c.isrequest, c.orderby, c.active });
+            var list = business.List<eng_test>().OrderByDescending(c => c.orderby).Select(c => new { c.test_id, c.course_id, c.code, c.title, c.description, c.images, c.files, c.time, c.isrequest, c.orderby, c.active });
 
             array.Add("list", list);
 
-            bizSee.RenderWrite(array);
+            business.RenderWrite(array);
 
-            bizSee.Dispose();
+            business.Dispose();
         }
 
         //Render View
@@ -205,36 +205,36 @@ namespace BRARALOR.administrator.english.handlers
             object format_value = null;
             IList<object> array_question = new List<object>();
             //Part
-            BusinessLayer<EnglishModelDataContext> bizSee = new BusinessLayer<EnglishModelDataContext>();
-            var getPart = bizSee.Get<eng_part>(c => c.part_id.Equals(Id), c => new { c.part_id, c.test_id, c.format, c.question_id, c.title, c.description, c.images, c.files, c.orderby, c.ishome, c.active });
+            BusinessLayer<EnglishModelDataContext> business = new BusinessLayer<EnglishModelDataContext>();
+            var getPart = business.Get<eng_part>(c => c.part_id.Equals(Id), c => new { c.part_id, c.test_id, c.format, c.question_id, c.title, c.description, c.images, c.files, c.orderby, c.ishome, c.active });
             if (getPart != null)
             {
                 array.Add("part", getPart);
 
-                if (bizSee.GetValue(getPart, "test_id") != null)
+                if (business.GetValue(getPart, "test_id") != null)
                 {
-                    test_id = bizSee.GetValue(getPart, "test_id");
+                    test_id = business.GetValue(getPart, "test_id");
                 }
-                if (bizSee.GetValue(getPart, "format") != null)
+                if (business.GetValue(getPart, "format") != null)
                 {
-                    format_value = bizSee.GetValue(getPart, "format");
+                    format_value = business.GetValue(getPart, "format");
                 }
-                if (bizSee.GetValue(getPart, "question_id") != null)
+                if (business.GetValue(getPart, "question_id") != null)
                 {
-                    var ids = bizSee.GetValue(getPart, "question_id").ToString().Split(',');
+                    var ids = business.GetValue(getPart, "question_id").ToString().Split(',');
                     string[] arrs = ids.Where(s => !string.IsNullOrEmpty(s)).ToArray();
                     Array.ForEach(arrs, a => array_question.Add(Convert.ToInt32(a)));
                 }
             }
 
             //Cbo
-            IList<Object> arrTest = bizSee.RenderArray<eng_test>("test_id", "title", null,
+            IList<Object> arrTest = business.RenderArray<eng_test>("test_id", "title", null,
                                                   new List<object>() { test_id });
 
-            IList<Object> arrqtn = bizSee.RenderArray<eng_question>("question_id", "title", null,
+            IList<Object> arrqtn = business.RenderArray<eng_question>("question_id", "title", null,
                                                   array_question, p => p.format.Equals(format_value));
 
-            IList<Object> arrFormat = bizSee.RenderArray<eng_format>("format", "title", null,
+            IList<Object> arrFormat = business.RenderArray<eng_format>("format", "title", null,
                                                   new List<object>() { format_value });
             
 
@@ -243,17 +243,17 @@ namespace BRARALOR.administrator.english.handlers
             array.Add("question", arrqtn);
 
             //Render
-            bizSee.Dispose();
+            business.Dispose();
 
-            bizSee.RenderWrite(array);
+            business.RenderWrite(array);
         }
 
         private void RenderListPart(int? curentPage, int? pageSize)
         {
             Dictionary<string, Object> array = new Dictionary<string, Object>();
             //Part
-            BusinessLayer<EnglishModelDataContext> bizSee = new BusinessLayer<EnglishModelDataContext>();
-            var all = bizSee.List<eng_part>().AsEnumerable();
+            BusinessLayer<EnglishModelDataContext> business = new BusinessLayer<EnglishModelDataContext>();
+            var all = business.List<eng_part>().AsEnumerable();
             int? parts = all.Count(c => string.IsNullOrEmpty(c.eng_test.username));
 
             var list = all.Where(c => string.IsNullOrEmpty(c.eng_test.username)).OrderBy(c => c.orderby).OrderByDescending(c => c.eng_test.title).Skip((curentPage.Value - 1) * pageSize.Value).Take(pageSize.Value).
@@ -263,9 +263,9 @@ namespace BRARALOR.administrator.english.handlers
             array.Add("list", list);
             array.Add("totalPage", totalPages);
             //Render
-            bizSee.Dispose();
+            business.Dispose();
 
-            bizSee.RenderWrite(array);
+            business.RenderWrite(array);
         }
 
         //Render View
@@ -275,8 +275,8 @@ namespace BRARALOR.administrator.english.handlers
 
             Dictionary<string, Object> array = new Dictionary<string, Object>();
             //Part
-            BusinessLayer<EnglishModelDataContext> bizSee = new BusinessLayer<EnglishModelDataContext>();
-            var all = bizSee.List<eng_part>().Where(c => c.title.ToLower().Contains(keyword)).Where(c => c.eng_test.username == null || c.eng_test.username == "").OrderBy(c => c.orderby).OrderByDescending(c => c.eng_test.title);
+            BusinessLayer<EnglishModelDataContext> business = new BusinessLayer<EnglishModelDataContext>();
+            var all = business.List<eng_part>().Where(c => c.title.ToLower().Contains(keyword)).Where(c => c.eng_test.username == null || c.eng_test.username == "").OrderBy(c => c.orderby).OrderByDescending(c => c.eng_test.title);
             
 
             var list = all.Select(c => new { c.part_id, c.test_id, test = c.eng_test.title, c.format, c.question_id, c.title, c.description, c.images, c.files, c.orderby, c.ishome, c.active }).ToList<Object>();
@@ -284,9 +284,9 @@ namespace BRARALOR.administrator.english.handlers
             array.Add("list", list);
 
             //Render
-            bizSee.Dispose();
+            business.Dispose();
 
-            bizSee.RenderWrite(array);
+            business.RenderWrite(array);
         }
 
         //IsReusable property

@@ -110,8 +110,8 @@ namespace BRARALOR.administrator.english.handlers
             BusinessLayer<EnglishModelDataContext> Bl = new BusinessLayer<EnglishModelDataContext>();
             var list = Bl.List<eng_question>();
             int? count=list.Count();
-            var posts_list = list.OrderByDescending(q=>q.error.Value?1:0).Skip((curentPage.Value - 1) * pageSize.Value).Take(pageSize.Value);
-            IList<object> newlist = posts_list
+            var questions = list.OrderByDescending(q=>q.error.Value?1:0).Skip((curentPage.Value - 1) * pageSize.Value).Take(pageSize.Value);
+            IList<object> newlist = questions
                                     .Select(c => new
                                     {
                                         question_id = c.question_id,
@@ -140,8 +140,8 @@ namespace BRARALOR.administrator.english.handlers
             Dictionary<String, Object> Dic = new Dictionary<string, Object>();
             BusinessLayer<EnglishModelDataContext> Bl = new BusinessLayer<EnglishModelDataContext>();
             var list = Bl.List<eng_question>();
-            var posts_list = list.Where(c=>c.title.ToLower().Contains(keyword));
-            IList<object> newlist = posts_list.Select(c => new
+            var questions = list.Where(c=>c.title.ToLower().Contains(keyword));
+            IList<object> newlist = questions.Select(c => new
             {
                 question_id = c.question_id,
                 format = c.format,
