@@ -41,9 +41,9 @@ namespace BRARALOR.administrator
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            Control controlv = LoadControl("~/administrator/controls/breadcrumb.ascx");
+            Control control = LoadControl("~/administrator/controls/breadcrumb.ascx");
             PlaceHolder place = FindControl("breadcrumb_control") as PlaceHolder;
-            place.Controls.Add(controlv);
+            place.Controls.Add(control);
         }
     }
 }

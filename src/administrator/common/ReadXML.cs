@@ -48,17 +48,17 @@ namespace BRARALOR.administrator.common
                     // rules.
                     if (item.Elements("module").Count() > 0)
                     {
-                        var _chil_child_list = (from p in item.Elements("module")
+                        var _menu_child_list = (from p in item.Elements("module")
                                                 where p.Attribute("menu").Value.Equals("true")
                                                 select p);
-                        var _child_child_list = (from s in _chil_child_list
+                        var _child_child_list = (from s in _menu_child_list
                                                  where module.Contains(s.Attribute("name").Value)
                                                  select s);
                         html += "<li class=\"dropdown\"><a data-toggle=\"dropdown\" class=\"dropdown-toggle\" href=" + item.Attribute("url").Value + ">" + item.Attribute("title").Value + "<b class=\"caret\"></b></a>";
                         html += " <ul class=\"dropdown-menu\">";
-                        foreach (var chil_child_item in _child_child_list)
+                        foreach (var child_item in _child_child_list)
                         {
-                            html += "<li><a href=" + chil_child_item.Attribute("url").Value + ">" + chil_child_item.Attribute("title").Value + "</a></li>";
+                            html += "<li><a href=" + child_item.Attribute("url").Value + ">" + child_item.Attribute("title").Value + "</a></li>";
                         }
                         html += "</ul>";
                         html += "</li>";
