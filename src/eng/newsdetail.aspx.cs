@@ -43,7 +43,7 @@ namespace BRARALOR.eng
                                                             id          = n.news_id,
                                                             title       = n.title, 
                                                             createdate  = n.createdate,
-                                                            cId        = n.category_id != null ? n.category_id : null,
+                                                            cId        = n.category_id,
                                                             cTitle     = n.core_category.title != null ? n.core_category.title : "",
                                                             contents = n.contents
                                              });

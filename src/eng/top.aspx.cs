@@ -18,7 +18,7 @@ namespace BRARALOR.eng
 
             // Every active teacher is listed in the order the data layer returns them, with no
             // paging.
-            var teacher = from t in action.List<eng_teacher>().AsEnumerable<eng_teacher>().Where(t => t.active.Equals(true))
+            var teacher = from t in action.List<eng_teacher>().AsEnumerable().Where(t => t.active.Equals(true))
                           select new
                           {
                               // Url is always empty.

@@ -61,10 +61,6 @@ namespace BRARALOR.eng.handlers
                 // matched.
                 List<Dictionary<string, string>> answer_array = this.ViewAnswerQuestion();
                 List<Dictionary<string, string>> result_array = new List<Dictionary<string, string>>();
-                // num and result_num are counted but are not written into the response. Only the
-                // per-item list is sent.
-                int num = 0;
-                int result_num = 0;
                 foreach (Dictionary<string, string> item1 in user_result_question_list)
                 {
                     Dictionary<string, string> result_value = new Dictionary<string, string>();
@@ -98,7 +94,6 @@ namespace BRARALOR.eng.handlers
                             if (CompareResult.DictionaryEqual(item2, item1))
                             {
                                 result_value.Add("result", "True");
-                                result_num++;
                             }
                             else
                             {
@@ -107,7 +102,6 @@ namespace BRARALOR.eng.handlers
                         }
                     }
                     result_array.Add(result_value);
-                    num++;
                 }
                 UILayer<EnglishModelDataContext> uiLayer = new UILayer<EnglishModelDataContext>();
                 uiLayer.RenderWrite(result_array);
@@ -130,8 +124,6 @@ namespace BRARALOR.eng.handlers
                     // exercise_id from another lesson gets no "answer" or "result".
                     List<Dictionary<string, string>> answer_array = this.ViewAnswerExcercise(Num);
                     List<Dictionary<string, string>> result_array = new List<Dictionary<string, string>>();
-                    int num = 0;
-                    int result_num = 0;
                     foreach (Dictionary<string, string> item1 in user_result_excercise_list)
                     {
                         Dictionary<string, string> result_value = new Dictionary<string, string>();
@@ -156,7 +148,6 @@ namespace BRARALOR.eng.handlers
                                 if (CompareResult.DictionaryEqual(item2, item1))
                                 {
                                     result_value.Add("result", "True");
-                                    result_num++;
                                 }
                                 else
                                 {
@@ -165,7 +156,6 @@ namespace BRARALOR.eng.handlers
                             }
                         }
                         result_array.Add(result_value);
-                        num++;
                     }
                     UILayer<EnglishModelDataContext> uiLayer = new UILayer<EnglishModelDataContext>();
                     uiLayer.RenderWrite(result_array);
@@ -183,7 +173,6 @@ namespace BRARALOR.eng.handlers
         /// </summary>
         private void ViewExcercise(int Id)
         {
-            string current = "http://" + HttpContext.Current.Request.Url.Authority;
             List<Dictionary<string, string>> excercise_list = new List<Dictionary<string, string>>();
             UILayer<EnglishModelDataContext> uiLayer = new UILayer<EnglishModelDataContext>();
             // Only lectures whose active flag is true are served. Inactive lectures behave exactly
@@ -251,7 +240,6 @@ namespace BRARALOR.eng.handlers
                 foreach (eng_question question in question_iqueryable)
                 {
                     string question_id = question.question_id.ToString();
-                    string _question = question.question;
                     string images = question.images;
                     string mp3 = question.files;
                     string extension_mp3 = Path.GetExtension(question.files ?? "").Replace(".", "");

@@ -63,7 +63,6 @@ namespace BRARALOR.eng.handlers
                         List<Dictionary<string, string>> finalresult = new List<Dictionary<string, string>>();
 
                         int i = 0;
-                        int result = 0;
                         foreach (var a in candidateAnswer)
                         {
                             string qId = a["question_id"].ToString();
@@ -105,7 +104,6 @@ namespace BRARALOR.eng.handlers
                                     if (CompareResult.DictionaryEqual(c, a))
                                     {
                                         tmp.Add("result", "True");
-                                        result++;
                                     }
                                     else
                                     {
@@ -257,7 +255,6 @@ namespace BRARALOR.eng.handlers
                     if (question != null)
                     {
                         string question_id = question.question_id.ToString();
-                        string dsc = question.question;
                         string images = question.images;
                         string head = question.files;
                         string ext = Path.GetExtension(question.files ?? "").Replace(".", "");
@@ -373,7 +370,6 @@ namespace BRARALOR.eng.handlers
                     if (question != null)
                     {
                         string question_id = question.question_id.ToString();
-                        string qworddescription = question.description + question.question;
                         string format = question.format.Trim();
 
                         switch (format)

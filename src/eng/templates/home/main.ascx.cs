@@ -28,7 +28,7 @@ namespace BRARALOR.eng.templates.home
             var layer = new UILayer<EnglishModelDataContext>();
             // The second OrderByDescending replaces the publishdate sort, so items end up ordered
             // by news_id alone, newest id first.
-            var news = from n in layer.List<core_new>().AsEnumerable<core_new>().OrderByDescending(n=>n.publishdate).OrderByDescending(n => n.news_id)
+            var news = from n in layer.List<core_new>().AsEnumerable().OrderByDescending(n=>n.publishdate).OrderByDescending(n => n.news_id)
                        where n.active.Equals(true) && n.ishot.Equals(true) && n.isspecial.Equals(true) && n.ishome.Equals(true)
                        select new
                        {
@@ -54,13 +54,13 @@ namespace BRARALOR.eng.templates.home
             var layer = new UILayer<CoreModelDataContext>();
             // Only the first three home categories by descending orderby are used; Trim on options
             // throws if options is null.
-            var cateNews = from c in layer.List<core_category>().AsEnumerable<core_category>().Where(c => c.options.Trim().Equals("news")).Where(c => c.active.Equals(true)).Where(c => c.ishome.Equals(true)).OrderByDescending(n => n.@orderby).Skip<core_category>(0).Take<core_category>(3)
+            var cateNews = from c in layer.List<core_category>().AsEnumerable().Where(c => c.options.Trim().Equals("news")).Where(c => c.active.Equals(true)).Where(c => c.ishome.Equals(true)).OrderByDescending(n => n.@orderby).Skip(0).Take(3)
                            select new {
                                // CateUrl is always an empty string here.
                                CateId = c.category_id,
                                CateTitle = c.title,
                                CateUrl = "",
-                               News = (from n in layer.List<core_new>().AsEnumerable<core_new>().Where(n => n.category_id.Equals(c.category_id)).Where(n => n.active.Equals(true)).Where(n => n.ishome.Equals(true)).OrderByDescending(n => n.news_id).Skip<core_new>(0).Take<core_new>(5)
+                               News = (from n in layer.List<core_new>().AsEnumerable().Where(n => n.category_id.Equals(c.category_id)).Where(n => n.active.Equals(true)).Where(n => n.ishome.Equals(true)).OrderByDescending(n => n.news_id).Skip(0).Take(5)
                                        select new
                                        {
                                            // Each category carries at most five active home items,
@@ -88,7 +88,7 @@ namespace BRARALOR.eng.templates.home
         {
             var layer=new UILayer<EnglishModelDataContext>();
             // At most four active home courses, highest orderby first.
-            var course = from c in layer.List<eng_course>().AsEnumerable<eng_course>().Where(c=>c.active.Equals(true) && c.ishome.Equals(true)).OrderByDescending(c=>c.@orderby).Skip<eng_course>(0).Take<eng_course>(4)
+            var course = from c in layer.List<eng_course>().AsEnumerable().Where(c=>c.active.Equals(true) && c.ishome.Equals(true)).OrderByDescending(c=>c.@orderby).Skip(0).Take(4)
                          select new
                          {
                              Id=c.course_id,
