@@ -21,8 +21,8 @@ namespace BRARALOR.eng
             pMain.Controls.Add(LectureNewControl);
 
             ConfigData _configData = new ConfigData();
-            Dictionary<string, string> GetConfigs = _configData.GetConfigToDic();
-            this.Page.Title = GetConfigs["title_web"];
+            Dictionary<string, string> configs = _configData.GetConfigToDic();
+            this.Page.Title = configs["title_web"];
         }
     }
 }

@@ -140,7 +140,7 @@ namespace BRARALOR.eng
                                            Select(l => new
                                                 {
                                                     id = l.lecture_id,
-                                                    cacseId = l.eng_table.course_id,
+                                                    courseId = l.eng_table.course_id,
                                                     title = l.title,
                                                     images = !string.IsNullOrEmpty(l.images) ? l.images : "/eng/img/no_image_80.png",
                                                     url = Helper.VirtualUrl("client-lecture-detail", "cTitle", Helper.ConvertUnicodeToASCII(l.eng_table.eng_course.title),

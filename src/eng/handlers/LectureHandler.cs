@@ -187,7 +187,7 @@ namespace BRARALOR.eng.handlers
 
                     string excercise_id = excercise.excercise_id.ToString();
                     string question = excercise.question;
-                    string media = excercise.images;
+                    string images = excercise.images;
                     string mp3 = excercise.files;
                     // Path.GetExtension throws on characters that are invalid in a path, so an
                     // unusual value in files can fail the whole request.
@@ -201,7 +201,7 @@ namespace BRARALOR.eng.handlers
                     // The exercise id is passed to QuestionRender.Format so the rendered question
                     // is tied to the same id the client later submits as excercise_id.
                     excercise_value.Add("question", QuestionRender.Format(question, excercise_id));
-                    excercise_value.Add("images", media);
+                    excercise_value.Add("images", images);
                     excercise_value.Add("files", mp3);
                     excercise_value.Add("explain", explain);
                     excercise_value.Add("description", description);

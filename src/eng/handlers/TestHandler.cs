@@ -124,9 +124,9 @@ namespace BRARALOR.eng.handlers
                 }
             }
 
-            string id = context.Request["saveresult"];
+            string saveResult = context.Request["saveresult"];
 
-            if (!string.IsNullOrEmpty(id))
+            if (!string.IsNullOrEmpty(saveResult))
             {
                 string Id = context.Request["Id"];
                 string user = context.Request["user"];

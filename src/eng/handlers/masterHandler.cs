@@ -175,8 +175,8 @@ namespace BRARALOR.eng.handlers
                     string smtpserver = config["webmail_smtpserver"];
                     int smtport = Convert.ToInt32(config["webmail_smtport"]);
                     string username = config["webmail_username"];
-                    string couserpassword = config["webmail_password"];
-                    BRARALOR.administrator.common.Helper.SendEmail(smtpserver, smtport, username, couserpassword, subject, body, emailto);
+                    string mailpassword = config["webmail_password"];
+                    BRARALOR.administrator.common.Helper.SendEmail(smtpserver, smtport, username, mailpassword, subject, body, emailto);
                     u.password = Extension.Encrypt(password, true);
                     db.InsertOrUpdate(u);
                     context.Response.Write("Success");
