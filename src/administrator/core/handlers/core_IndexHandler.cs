@@ -20,49 +20,49 @@ namespace BRARALOR.administrator.core.handlers
                 var _dbb = new BusinessLayer<CoreModelDataContext>();
 
                 //category
-                var rs = new Dictionary<string, object>();
+                var rowCategory = new Dictionary<string, object>();
                 var cate = _dbb.List<core_category>().Count();
-                rs.Add("title", "<a href=\"/admin/category\">Danh muc</a>");
-                rs.Add("count", cate);
-                rs.Add("active", 0);
-                rs.Add("disable", 0);
-                objList.Add(rs);
+                rowCategory.Add("title", "<a href=\"/admin/category\">Danh muc</a>");
+                rowCategory.Add("count", cate);
+                rowCategory.Add("active", 0);
+                rowCategory.Add("disable", 0);
+                objList.Add(rowCategory);
 
                 //news
-                var ri = new Dictionary<string, object>();
+                var rowNews = new Dictionary<string, object>();
                 var news = _dbb.List<core_new>().Count();
-                ri.Add("title", "<a href=\"/admin/news\">Tin tuc</a>");
-                ri.Add("count", news);
-                ri.Add("active", 0);
-                ri.Add("disable", 0);
-                objList.Add(ri);
+                rowNews.Add("title", "<a href=\"/admin/news\">Tin tuc</a>");
+                rowNews.Add("count", news);
+                rowNews.Add("active", 0);
+                rowNews.Add("disable", 0);
+                objList.Add(rowNews);
 
                 //products
-                var rp = new Dictionary<string, object>();
+                var rowProduct = new Dictionary<string, object>();
                 var product = _dbb.List<core_product>().Count();
-                rp.Add("title", "<a href=\"/admin/product\">San pham</a>");
-                rp.Add("count", product);
-                rp.Add("active", 0);
-                rp.Add("disable", 0);
-                objList.Add(rp);
+                rowProduct.Add("title", "<a href=\"/admin/product\">San pham</a>");
+                rowProduct.Add("count", product);
+                rowProduct.Add("active", 0);
+                rowProduct.Add("disable", 0);
+                objList.Add(rowProduct);
 
                 //introduction
-                var rt = new Dictionary<string, object>();
+                var rowIntroduction = new Dictionary<string, object>();
                 var intro = _dbb.List<core_introduction>().Count();
-                rt.Add("title", "<a href=\"/admin/introduction\">Gioi thieu</a>");
-                rt.Add("count", intro);
-                rt.Add("active", 0);
-                rt.Add("disable", 0);
-                objList.Add(rt);
+                rowIntroduction.Add("title", "<a href=\"/admin/introduction\">Gioi thieu</a>");
+                rowIntroduction.Add("count", intro);
+                rowIntroduction.Add("active", 0);
+                rowIntroduction.Add("disable", 0);
+                objList.Add(rowIntroduction);
 
                 //thanhvien
-                var rr = new Dictionary<string, object>();
+                var rowMember = new Dictionary<string, object>();
                 var member = _dbb.List<core_user>().Count();
-                rr.Add("title", "<a href=\"/admin/membership/user\">Thanh vien</a>");
-                rr.Add("count", member);
-                rr.Add("active", 0);
-                rr.Add("disable", 0);
-                objList.Add(rr);
+                rowMember.Add("title", "<a href=\"/admin/membership/user\">Thanh vien</a>");
+                rowMember.Add("count", member);
+                rowMember.Add("active", 0);
+                rowMember.Add("disable", 0);
+                objList.Add(rowMember);
 
                 _dbb.Dispose();
                 _dbb.RenderWrite(objList);
