@@ -264,15 +264,15 @@ namespace BRARALOR.eng.handlers
                         {
                             case "Photos":
                             case "QuestionResponse":
-                                var ls1 = new Dictionary<string, string>();
-                                ls1.Add("mp3", url + "/uploads/question/" + format + "-" + i.ToString() + ".mp3");
-                                medias.Add(ls1);
+                                var photoLabel = new Dictionary<string, string>();
+                                photoLabel.Add("mp3", url + "/uploads/question/" + format + "-" + i.ToString() + ".mp3");
+                                medias.Add(photoLabel);
 
                                 if (!string.IsNullOrEmpty(head))
                                 {
-                                    var ls5 = new Dictionary<string, string>();
-                                    ls5.Add("mp3", url + head);
-                                    medias.Add(ls5);
+                                    var photoAudio = new Dictionary<string, string>();
+                                    photoAudio.Add("mp3", url + head);
+                                    medias.Add(photoAudio);
                                 }
 
                                 var tmp1 = new Dictionary<string, string>();
@@ -282,24 +282,24 @@ namespace BRARALOR.eng.handlers
                                 tmp1.Add("format", format);
                                 ls.Add(tmp1);
 
-                                var ls6 = new Dictionary<string, string>();
-                                ls6.Add("mp3", url + "/uploads/silent/5s.mp3");
-                                medias.Add(ls6);
+                                var photoSilence = new Dictionary<string, string>();
+                                photoSilence.Add("mp3", url + "/uploads/silent/5s.mp3");
+                                medias.Add(photoSilence);
                                 break;
                             case "Conversations":
                             case "Talks":
-                                var f1 = new Dictionary<string, string>();
-                                f1.Add("mp3", url + "/uploads/label/" + format + "-" + i.ToString() + ".mp3");
-                                medias.Add(f1);
+                                var talkLabel = new Dictionary<string, string>();
+                                talkLabel.Add("mp3", url + "/uploads/label/" + format + "-" + i.ToString() + ".mp3");
+                                medias.Add(talkLabel);
 
                                 if (!string.IsNullOrEmpty(head))
                                 {
-                                    var ff1 = new Dictionary<string, string>();
-                                    ff1.Add("mp3", url + head);
-                                    medias.Add(ff1);
-                                    var ff2 = new Dictionary<string, string>();
-                                    ff2.Add("mp3", url + "/uploads/silent/silent30.mp3");
-                                    medias.Add(ff2);
+                                    var talkAudio = new Dictionary<string, string>();
+                                    talkAudio.Add("mp3", url + head);
+                                    medias.Add(talkAudio);
+                                    var talkSilence = new Dictionary<string, string>();
+                                    talkSilence.Add("mp3", url + "/uploads/silent/silent30.mp3");
+                                    medias.Add(talkSilence);
                                 }
 
                                 var tmp2 = new Dictionary<string, string>();
@@ -427,36 +427,36 @@ namespace BRARALOR.eng.handlers
                                 ls.Add(tmp8);
                                 break;
                             case "ReadingComprehensionDouble":
-                                var tmp12 = new Dictionary<string, string>();
-                                tmp12.Add("question_id", question_id + "_1");
-                                tmp12.Add("question", QuestionRender.Format(question.question, question_id + "_1"));
-                                tmp12.Add("format", format);
-                                tmp12.Add("description", question.description.Replace("\n", "<br/>"));
-                                ls.Add(tmp12);
-
                                 var tmp9 = new Dictionary<string, string>();
-                                tmp9.Add("question_id", question_id + "_2");
-                                tmp9.Add("question", QuestionRender.Format(question.question2, question_id + "_2"));
+                                tmp9.Add("question_id", question_id + "_1");
+                                tmp9.Add("question", QuestionRender.Format(question.question, question_id + "_1"));
                                 tmp9.Add("format", format);
+                                tmp9.Add("description", question.description.Replace("\n", "<br/>"));
                                 ls.Add(tmp9);
 
                                 var tmp10 = new Dictionary<string, string>();
-                                tmp10.Add("question_id", question_id + "_3");
-                                tmp10.Add("question", QuestionRender.Format(question.question3, question_id + "_3"));
+                                tmp10.Add("question_id", question_id + "_2");
+                                tmp10.Add("question", QuestionRender.Format(question.question2, question_id + "_2"));
                                 tmp10.Add("format", format);
                                 ls.Add(tmp10);
 
                                 var tmp11 = new Dictionary<string, string>();
-                                tmp11.Add("question_id", question_id + "_4");
-                                tmp11.Add("question", QuestionRender.Format(question.question4, question_id + "_4"));
+                                tmp11.Add("question_id", question_id + "_3");
+                                tmp11.Add("question", QuestionRender.Format(question.question3, question_id + "_3"));
                                 tmp11.Add("format", format);
                                 ls.Add(tmp11);
 
-                                var tmpp = new Dictionary<string, string>();
-                                tmpp.Add("question_id", question_id + "_5");
-                                tmpp.Add("question", QuestionRender.Format(question.question5, question_id + "_5"));
-                                tmpp.Add("format", format);
-                                ls.Add(tmpp);
+                                var tmp12 = new Dictionary<string, string>();
+                                tmp12.Add("question_id", question_id + "_4");
+                                tmp12.Add("question", QuestionRender.Format(question.question4, question_id + "_4"));
+                                tmp12.Add("format", format);
+                                ls.Add(tmp12);
+
+                                var tmp13 = new Dictionary<string, string>();
+                                tmp13.Add("question_id", question_id + "_5");
+                                tmp13.Add("question", QuestionRender.Format(question.question5, question_id + "_5"));
+                                tmp13.Add("format", format);
+                                ls.Add(tmp13);
                                 break;
                         }
                     }
